@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class JoystickManager : MonoBehaviour {
+    void Start() {
+	
+    }
+    
+    void Update() {
+	
+    }
+}
