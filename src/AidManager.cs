@@ -64,5 +64,6 @@ public class AidManager : MonoBehaviour {
                 aidTemp[i].isUse = false;
             }
         }
+        DataManager.SaveData();
     }
 }

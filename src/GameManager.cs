@@ -152,8 +152,8 @@ public class GameManager : MonoBehaviour
     public static void UseAssist(Aid aid)
     {
         // Only one aid runs at a time. ApplyDamage ignores hits until the finish callback clears
-        // the flag.
-        if (!instance.isAssisting)
+        // the flag, so the flag is set only when an aid is in stock to fly.
+        if (!instance.isAssisting && aid.count > 0)
         {
             instance.isAssisting = true;
             AidManager.UseAid(aid, instance.playerPosition[GameConst.LevelNum].AssistParent, new AidHandler.OnFinish(instance.AssistFinish));

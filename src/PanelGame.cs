@@ -324,5 +324,6 @@ public class PanelGame : MonoBehaviour
 	{
 		instance.PageWin.SetActive(false);
 		instance.PageLose.SetActive(false);
+		instance.ShowProp();
 	}
 }

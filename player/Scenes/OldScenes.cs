@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// The older IMGUI menus and the wave-mode demo (jobs 15 to 17): "Mainmenu", "Demo", "FinalScore".
+/// </summary>
+public static class OldScenes
+{
+	static GUISkin Skin()
+	{
+		GUISkin skin = ScriptableObject.CreateInstance<GUISkin>();
+		skin.name = "MenuSkin";
+		return skin;
+	}
+
+	static void MainCamera(string name)
+	{
+		GameObject cam = Kit.Obj(name);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+	}
+
+	public static void Mainmenu()
+	{
+		MainCamera("Main Camera");
+		MenuUI menu = Kit.Add<MenuUI>("MenuUI", null);
+		menu.skin = Skin();
+		menu.logoGame = Kit.Texture("logo");
+		menu.menuSound = Kit.Clip("menu");
+		Kit.Add<Fadein>("Fadein", null).bg = Kit.Texture("background");
+	}
+
+	public static void FinalScore()
+	{
+		MainCamera("Main Camera");
+		FinalScoreMenu menu = Kit.Add<FinalScoreMenu>("FinalScoreMenu", null);
+		menu.skin = Skin();
+		menu.logoGame = Kit.Texture("logo");
+		menu.menuSound = Kit.Clip("menu");
+		Kit.Add<Fadein>("Fadein", null).bg = Kit.Texture("background");
+	}
+
+	/// <summary>
+	/// Area 1, mission 1 in wave mode. Started on its own, it first builds the Init scene's objects and
+	/// loads itself again once their Start has loaded the save.
+	/// </summary>
+	public static void Demo()
+	{
+		if (Object.FindObjectOfType(typeof(DataManager)) == null)
+		{
+			MenuScenes.Init();
+			Kit.Add<LoadOnStart>("LoadDemo", null).scene = "Demo";
+			return;
+		}
+		GameConst.isEndlessGame = false;
+		GameConst.curLevel = DataManager.GetData().levels[0];
+		GameConst.curLevelData = GameConst.curLevel.levelDatas[0];
+		GameConst.LevelNum = GameConst.curLevelData.levelNum;
+		FightScenes.Area(0);
+
+		GameManager gm = Object.FindObjectOfType(typeof(GameManager)) as GameManager;
+		SpawnManager sm = gm.spawnManager[GameConst.LevelNum];
+		WaveManager waves = Kit.Add<WaveManager>("WaveManager", null);
+		waves.SpawnerList = new GameObject[sm.SpawnList.Length];
+		for (int i = 0; i < sm.SpawnList.Length; i++)
+		{
+			waves.SpawnerList[i] = sm.SpawnList[i].gameObject;
+		}
+		waves.NumEenemyWave = new int[] { 0, 3, 4, 6, 8 };
+		waves.TimeSpawn = 2;
+		// The waves spawn instead of the mission's SpawnManager, which then never ends the fight.
+		sm.SpawnList = new Spawner[0];
+		sm.SpawnCount = 99999;
+
+		GUISkin skin = Skin();
+		GameUI ui = Kit.Add<GameUI>("GameUI", null);
+		ui.skin = skin;
+		ui.menuSound = Kit.Clip("menu");
+		ui.gameObject.AddComponent<LabelText>().skin = skin;
+
+		GameObject cam = gm.playerPosition[GameConst.LevelNum].GetComponentInChildren<Camera>().gameObject;
+		ColorCorrectionEffect color = cam.AddComponent<ColorCorrectionEffect>();
+		color.shader = new Shader("Hidden/Grayscale Ramp");
+		color.textureRamp = Kit.Texture("ramp");
+		EdgeDetectEffect edge = cam.AddComponent<EdgeDetectEffect>();
+		edge.shader = new Shader("Hidden/Edge Detect X");
+		edge.threshold = 0.2f;
+	}
+}
+
+/// <summary>
+/// Loads a scene from its Start, one frame after the scene's own objects started.
+/// </summary>
+public class LoadOnStart : MonoBehaviour
+{
+	public string scene;
+
+	void Start()
+	{
+		Application.LoadLevel(scene);
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves its object along inputMoveDirection at movement.maxForwardSpeed units per second.
+/// </summary>
+public class CharacterMotor : MonoBehaviour
+{
+	public bool canControl = true;
+	public Vector3 inputMoveDirection = Vector3.zero;
+	public CharacterMotorMovement movement = new CharacterMotorMovement();
+
+	void Update ()
+	{
+		if (canControl) {
+			transform.position += inputMoveDirection * movement.maxForwardSpeed * Time.deltaTime;
+		}
+	}
+}
