@@ -29,8 +29,7 @@ public class GamePlayer
 	public string Start(string scene)
 	{
 		Engine.LoadScene(scene);
-		RunFrames(CommandTime);
-		return Screen();
+		return RunFrames(CommandTime);
 	}
 
 	/// <summary>
@@ -79,17 +78,26 @@ public class GamePlayer
 		default:
 			throw new ArgumentException("unknown command: " + verb);
 		}
-		RunFrames(CommandTime);
-		return Screen();
+		return RunFrames(CommandTime);
 	}
 
-	void RunFrames(float seconds)
+	/// <summary>
+	/// Runs the command's frames; a load still pending then shows its screen (the loading bar) and runs on.
+	/// </summary>
+	string RunFrames(float seconds)
 	{
 		Engine.Run(seconds);
+		if (!Engine.Loading)
+		{
+			return Screen();
+		}
+		string loading = Screen();
 		for (int i = 0; i < 200 && Engine.Loading && !Engine.Quit; i++)
 		{
 			Engine.Frame();
 		}
+		Engine.Run(seconds);
+		return loading + Screen();
 	}
 
 	static GameObject Need(string name)

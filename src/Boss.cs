@@ -157,6 +157,8 @@ public class Boss : MonoBehaviour
 
 	void BossStun ()
 	{
+		// A stun can come straight from Move, so the walk is stopped here too.
+		GetComponent<CharacterMotor> ().inputMoveDirection = Vector3.zero;
 		markIndex++;
 		nextStatus = BossStatus.Idle;
 		waitTime = Model.animation.GetClip (GameConst.ANIM_ENEMY_STUN).length;

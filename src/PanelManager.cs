@@ -51,7 +51,7 @@ public class PanelManager : MonoBehaviour {
     /// </summary>
     /// <param name="pt"></param>
     public static void ShowPanel(PanelType pt) {
-        instance.Panels[(int)instance.curPanelType].gameObject.SetActive(false);
+        instance.Panels[(int)instance.curPanelType].Reset();
 
         instance.buttonBack.SetActive(pt != PanelType.PanelPlayer);
 

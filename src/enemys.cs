@@ -116,7 +116,7 @@ public class Enemys : MonoBehaviour
 
     IEnumerator MeleeDamage(float length)
     {
-        yield return new WaitForSeconds(length);
+        if (length > 0) yield return new WaitForSeconds(length);
         Vector3 explosionPos = transform.position;
         Collider[] colliders = Physics.OverlapSphere(explosionPos, AttackDistance);
         foreach (Collider hit in colliders)
@@ -197,13 +197,13 @@ public class Enemys : MonoBehaviour
                         {
                             Status s = this.gameObject.GetComponent<Status>();
                             // Explosion enemies apply their full Hp to themselves, then still play
-                            // the attack and melee hit.
+                            // the attack, and their melee hit lands at once (the body goes this frame).
                             s.ApplyDamage(s.Hp, transform.forward, false);
                         }
                         Model.animation.CrossFade("attack0");
 
                         // Damage lands halfway through the attack clip.
-                        StartCoroutine(MeleeDamage(Model.animation.GetClip("attack0").length / 2));
+                        StartCoroutine(MeleeDamage(enemyType == EnemyType.Explosion ? 0 : Model.animation.GetClip("attack0").length / 2));
                         attacktimetemp = Time.time;
                     }
 

@@ -15,6 +15,7 @@ public class MenuTests : IDisposable
 	{
 		GameConst.curLevel = null;
 		GameConst.curLevelData = null;
+		GameConst.isGameBack = false;
 		player = new GamePlayer(dir);
 	}
 
@@ -232,7 +233,7 @@ public class MenuTests : IDisposable
 		Assert.Contains("PanelSystem/Sound/Value: \"30\"", player.Do("slide Sound 0.3"));
 		player.Do("slide Crosshair 0.9");
 		Assert.Equal(0.3f, AudioListener.volume, 3);
-		player.Do("click Back");
+		player.Do("click Level");
 		Restart("Init");
 		Assert.Equal(0.3f, Data.soundValue, 3);
 		Assert.Equal(0.9f, Data.crosshairValue, 3);

@@ -183,8 +183,13 @@ public static class MenuScenes
 	{
 		AidItem item = Item<AidItem>(parent);
 		ItemView(item, list, out item.labelName, out item.labelInfo, out UILabel count, out item.priceItem, out item.spriteIcon);
-		if (list) item.labelCount = count; else item.labelUseCount = count;
-		if (list) item.labelEquip = L(Kit.Button(item.transform, item, "OnButtonEquip"), "Label");
+		if (!list)
+		{
+			item.labelUseCount = count;
+			return item;
+		}
+		item.labelCount = count;
+		item.labelEquip = L(Kit.Button(item.transform, item, "OnButtonEquip"), "Label");
 		return item;
 	}
 

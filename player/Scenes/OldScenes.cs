@@ -41,14 +41,14 @@ public static class OldScenes
 
 	/// <summary>
 	/// Area 1, mission 1 in wave mode. Started on its own, it first builds the Init scene's objects and
-	/// loads itself again once their Start has loaded the save.
+	/// loads itself again at the end of the first frame, once their Start has loaded the save.
 	/// </summary>
 	public static void Demo()
 	{
 		if (Object.FindObjectOfType(typeof(DataManager)) == null)
 		{
 			MenuScenes.Init();
-			Kit.Add<LoadOnStart>("LoadDemo", null).scene = "Demo";
+			Application.LoadLevel("Demo");
 			return;
 		}
 		GameConst.isEndlessGame = false;
@@ -60,10 +60,22 @@ public static class OldScenes
 		GameManager gm = Object.FindObjectOfType(typeof(GameManager)) as GameManager;
 		SpawnManager sm = gm.spawnManager[GameConst.LevelNum];
 		WaveManager waves = Kit.Add<WaveManager>("WaveManager", null);
+		// A spawn flash whose editor-only guide removes itself when the effect is made.
+		GameObject flash = Kit.Add<EffectScriptSample>("SpawnEffect", null).gameObject;
+		Kit.Add<NcDontActive>("Guide", flash.transform);
+		Kit.Prefab(flash);
 		waves.SpawnerList = new GameObject[sm.SpawnList.Length];
 		for (int i = 0; i < sm.SpawnList.Length; i++)
 		{
 			waves.SpawnerList[i] = sm.SpawnList[i].gameObject;
+			sm.SpawnList[i].ParticleSpawn = flash;
+			// The enemies of the waves growl when they come (this scene's own copy of the prefab).
+			GameObject enemy = sm.SpawnList[i].ObjectSpawn;
+			if (enemy.GetComponent<ThreedSound>() == null)
+			{
+				enemy.AddComponent<AudioSource>().playOnAwake = false;
+				enemy.AddComponent<ThreedSound>().sounds = new AudioClip[] { Kit.Clip("growl0"), Kit.Clip("growl1") };
+			}
 		}
 		waves.NumEenemyWave = new int[] { 0, 3, 4, 6, 8 };
 		waves.TimeSpawn = 2;
@@ -77,25 +89,13 @@ public static class OldScenes
 		ui.menuSound = Kit.Clip("menu");
 		ui.gameObject.AddComponent<LabelText>().skin = skin;
 
-		GameObject cam = gm.playerPosition[GameConst.LevelNum].GetComponentInChildren<Camera>().gameObject;
+		// Image effects on the fight camera of the mission, with placeholder shaders and ramp.
+		GameObject cam = gm.playerPosition[GameConst.LevelNum].GetComponentsInChildren<Camera>(true)[0].gameObject;
 		ColorCorrectionEffect color = cam.AddComponent<ColorCorrectionEffect>();
 		color.shader = new Shader("Hidden/Grayscale Ramp");
 		color.textureRamp = Kit.Texture("ramp");
 		EdgeDetectEffect edge = cam.AddComponent<EdgeDetectEffect>();
 		edge.shader = new Shader("Hidden/Edge Detect X");
 		edge.threshold = 0.2f;
-	}
-}
-
-/// <summary>
-/// Loads a scene from its Start, one frame after the scene's own objects started.
-/// </summary>
-public class LoadOnStart : MonoBehaviour
-{
-	public string scene;
-
-	void Start()
-	{
-		Application.LoadLevel(scene);
 	}
 }

@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 15 to 17: the older menus, wave mode in the Demo scene, and the effects.
+/// </summary>
+public class OldSceneTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "old-tests-" + Guid.NewGuid().ToString("N"));
+	readonly GamePlayer player;
+
+	public OldSceneTests()
+	{
+		player = new GamePlayer(dir);
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(dir, true); } catch (IOException) { }
+	}
+
+	static int KillEnemies()
+	{
+		int n = 0;
+		foreach (Status s in UnityEngine.Object.FindObjectsOfType<Status>())
+		{
+			if (s.modelType == ModelType.Enemy && s.Hp > 0)
+			{
+				s.ApplyDamage(s.Hp, Vector3.zero);
+				n++;
+			}
+		}
+		return n;
+	}
+
+	static Material MaterialOf(ImageEffectBase effect)
+	{
+		PropertyInfo p = typeof(ImageEffectBase).GetProperty("material", BindingFlags.Instance | BindingFlags.NonPublic);
+		return (Material)p.GetValue(effect);
+	}
+
+	[Fact]
+	public void MenuUiStartGameOpensDemo()
+	{
+		string screen = player.Start("Mainmenu");
+		Assert.Contains("gui button: [START GAME]", screen);
+		Assert.Contains("log: open url: http://www.devteam.example/", player.Do("gui WEBSITE"));
+		screen = player.Do("gui START GAME");
+		Assert.Contains("== scene Demo ==", screen);
+		Assert.Contains("log: sound: menu", screen);
+		// Started on its own, the Demo built the Init objects first and took area 1, mission 1 from the save.
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<WaveManager>());
+		Assert.Same(DataManager.GetData().levels[0].levelDatas[0], GameConst.curLevelData);
+		Assert.Equal(0, GameConst.LevelNum);
+	}
+
+	[Fact]
+	public void DemoWaveEndsWithWaveCompleteAndTheNextWaveStarts()
+	{
+		player.Start("Demo");
+		WaveManager waves = UnityEngine.Object.FindObjectOfType<WaveManager>();
+		string screen = string.Empty;
+		int killed = 0;
+		for (int i = 0; i < 200 && !screen.Contains("WAVE COMPLETE"); i++)
+		{
+			killed += KillEnemies();
+			screen = player.Do("wait 0.5");
+		}
+		Assert.Contains("gui label: \"WAVE COMPLETE\"", screen);
+		Assert.InRange(killed, 1, waves.NumEenemyWave[1]);
+		Assert.Equal(2, waves.WaveNum);
+		Assert.Contains("gui label: \"NEXT WAVE\"", player.Do("wait 7"));
+		player.Do("wait 4");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Enemy"));
+	}
+
+	[Fact]
+	public void FinalScoreShowsTheCarriedOverScore()
+	{
+		player.Start("Demo");
+		for (int i = 0; i < 40 && KillEnemies() == 0; i++)
+		{
+			player.Do("wait 0.5");
+		}
+		// The spawn flash came with the enemy; its guide (NcDontActive) removed itself.
+		GameObject flash = Engine.Roots().Find(g => g.name == "SpawnEffect(Clone)");
+		Assert.Equal(0, flash.transform.childCount);
+		player.Do("wait 0.5");
+		int score = GameManager.GetScore();
+		Assert.True(score > 0);
+		string screen = player.Do("load FinalScore");
+		Assert.Contains("gui label: \"GAME OVER\"", screen);
+		Assert.Contains("gui label: \"" + score + "\"", screen);
+		Assert.Contains("== scene Demo ==", player.Do("gui TRY AGAIN"));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<GameManager>());
+		player.Do("load FinalScore");
+		Assert.Contains("== scene Mainmenu ==", player.Do("gui MAIN MENU"));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<GameManager>());
+	}
+
+	[Fact]
+	public void ImageEffectsSetTheirMaterialOnARenderedFrame()
+	{
+		player.Start("Demo");
+		ColorCorrectionEffect color = UnityEngine.Object.FindObjectOfType<ColorCorrectionEffect>();
+		EdgeDetectEffect edge = UnityEngine.Object.FindObjectOfType<EdgeDetectEffect>();
+		Assert.Same(Camera.main.gameObject, color.gameObject);
+		Assert.Same(Camera.main.gameObject, edge.gameObject);
+		Texture2D ramp = new Texture2D(256, 1);
+		color.textureRamp = ramp;
+		edge.threshold = 0.3f;
+		Engine.Frame();
+		Assert.Same(ramp, MaterialOf(color).GetTexture("_RampTex"));
+		Assert.Equal(0.09f, MaterialOf(edge).GetFloat("_Treshold"), 4);
+	}
+
+	class SpeedProbe : NcEffectBehaviour
+	{
+		public float speed;
+
+		public override void OnUpdateEffectSpeed(float fSpeedRate, bool bRuntime)
+		{
+			speed = fSpeedRate;
+		}
+	}
+
+	[Fact]
+	public void DetachedObjectGetsTheSpeedOfItsEffect()
+	{
+		GameObject effect = new GameObject("Effect");
+		GameObject detached = new GameObject("Detached");
+		SpeedProbe probe = new GameObject("Particles").AddComponent<SpeedProbe>();
+		probe.transform.parent = detached.transform;
+		NcDetachObject.Create(effect, detached);
+		NcEffectBehaviour.AdjustSpeedRuntime(effect, 2.5f);
+		Assert.Equal(2.5f, probe.speed);
+	}
+
+	[Fact]
+	public void ZoomOnCenterScalesItemsByTheirDistanceFromThePanelCentre()
+	{
+		GameObject view = new GameObject("ScrollView");
+		view.AddComponent<UIPanel>();
+		UIScrollView scroll = view.AddComponent<UIScrollView>();
+		view.transform.position = new Vector3(100, 50, 0);
+		scroll.currentMomentum = new Vector3(30, 0, 0);
+		GameObject list = new GameObject("List");
+		list.transform.parent = view.transform;
+		list.transform.localPosition = Vector3.zero;
+		list.AddComponent<UIZoomOnCenter>();
+		float[] x = { 0, 290, -145, 700 }, expected = { 1, 0.85f, 0.925f, 0.7f };
+		for (int i = 0; i < x.Length; i++)
+		{
+			GameObject item = new GameObject("Item" + i);
+			item.transform.parent = list.transform;
+			item.transform.localPosition = new Vector3(x[i], -100 * i, 0);
+		}
+		Engine.Frame();
+		for (int i = 0; i < x.Length; i++)
+		{
+			Assert.Equal(expected[i], list.transform.GetChild(i).localScale.x, 3);
+		}
+		Assert.Equal(Vector3.zero, scroll.currentMomentum);
+	}
+}
