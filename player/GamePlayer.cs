@@ -82,16 +82,18 @@ public class GamePlayer
 	}
 
 	/// <summary>
-	/// Runs the command's frames; a load still pending then shows its screen (the loading bar) and runs on.
+	/// Runs the command's frames; a load still pending then shows its screen (the loading bar) and runs on,
+	/// and a scene that loaded gets the command's time too.
 	/// </summary>
 	string RunFrames(float seconds)
 	{
+		int loads = Engine.Loads;
 		Engine.Run(seconds);
-		if (!Engine.Loading)
+		if (!Engine.Loading && Engine.Loads == loads)
 		{
 			return Screen();
 		}
-		string loading = Screen();
+		string loading = Engine.Loading ? Screen() : string.Empty;
 		for (int i = 0; i < 200 && Engine.Loading && !Engine.Quit; i++)
 		{
 			Engine.Frame();

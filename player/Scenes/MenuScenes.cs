@@ -365,11 +365,15 @@ public static class MenuScenes
 		PanelLevel page = Page<PanelLevel>(r);
 		page.map = Model(page);
 		page.map.name = "Map";
-		Transform areas = Kit.Obj("Areas", page.transform).transform;
+		// The areas sit side by side in a scrolled list that zooms the one at the centre.
+		Transform scroll = Kit.Add<UIScrollView>("ScrollView", page.transform).transform;
+		scroll.gameObject.AddComponent<UIPanel>();
+		Transform areas = Kit.Add<UIZoomOnCenter>("Areas", scroll).transform;
 		page.levelParent = new Transform[4];
 		for (int i = 0; i < 4; i++)
 		{
 			page.levelParent[i] = Kit.Obj("Area" + i, areas).transform;
+			page.levelParent[i].localPosition = new Vector3(300 * i, 0, 0);
 		}
 		LevelItem level = Item<LevelItem>(null, 4);
 		level.labelIndex = L(level, "Index");

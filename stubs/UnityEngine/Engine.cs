@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static int CurrentSceneIndex { get; private set; } = -1;
 		public static string[] SceneNames => scenes.Select(s => s.name).ToArray();
 		public static bool Loading => pendingLoad != null;
+		public static int Loads { get; private set; }
 		public static string DataPath
 		{
 			get
@@ -76,7 +77,7 @@ namespace UnityEngine
 		{
 			int idx = SceneIndex(nameOrIndex);
 			if (idx < 0 || idx >= scenes.Count) throw new ArgumentException("no scene " + nameOrIndex);
-			pendingLoad = null;
+			pendingLoad = null; Loads++;
 			foreach (GameObject g in Roots()) if (!g.ddol) DestroyNow(g);
 			destroys.RemoveAll(d => d.obj.destroyed);
 			CurrentScene = scenes[idx].name; CurrentSceneIndex = idx; GuiLines.Clear();
