@@ -42,6 +42,18 @@ public static class Kit
 	}
 
 	/// <summary>
+	/// A price: its label and its coin or money icon on one object.
+	/// </summary>
+	public static PriceItem Price(Transform parent, string name)
+	{
+		UILabel label = Label(parent, name);
+		PriceItem price = label.gameObject.AddComponent<PriceItem>();
+		price.labelPrice = label;
+		price.spriteIcon = label.gameObject.AddComponent<UISprite>();
+		return price;
+	}
+
+	/// <summary>
 	/// A button named after its handler less "OnButton" or "On" (OnButtonStart -> Start).
 	/// </summary>
 	public static UIButton Button(Transform parent, MonoBehaviour target, string method, string name = null)
@@ -53,13 +65,6 @@ public static class Kit
 		UIButton button = Add<UIButton>(name, parent);
 		button.onClick.Add(new EventDelegate(target, method));
 		return button;
-	}
-
-	public static UIToggle Toggle(Transform parent, string name, int group = 0)
-	{
-		UIToggle toggle = Add<UIToggle>(name, parent);
-		toggle.group = group;
-		return toggle;
 	}
 
 	public static UISlider Slider(Transform parent, string name, float value = 0)

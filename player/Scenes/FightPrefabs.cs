@@ -69,8 +69,8 @@ public static class FightPrefabs
 				bolt.playerAnim = anim;
 				bolt.fireTime = fireRate;
 				bolt.zigs = 20;
-				bolt.ParticleHit = new GameObject[0];
-				bolt.HitTagLists = new string[0];
+				bolt.ParticleHit = Hit();
+				bolt.HitTagLists = new string[] { "Enemy" };
 				bolt.soundShoot = Kit.Clip("lightning");
 				bolt.soundReload = new AudioClip[] { Kit.Clip("reload1"), Kit.Clip("reload2") };
 			}
@@ -90,9 +90,22 @@ public static class FightPrefabs
 		mover.Sounds = new AudioClip[0];
 		mover.gameObject.AddComponent<Rigidbody>();
 		Bullets b = mover.gameObject.AddComponent<Bullets>();
-		b.ParticleHit = new GameObject[0];
-		b.HitTagLists = new string[0];
+		b.ParticleHit = Hit();
+		b.HitTagLists = new string[] { "Enemy" };
 		return Kit.Prefab(mover.gameObject);
+	}
+
+	/// <summary>An effect prefab (blank art) whose editor-only guide removes itself when the effect is made.</summary>
+	public static GameObject Effect(string name)
+	{
+		GameObject effect = Kit.Add<EffectScriptSample>(name, null).gameObject;
+		Kit.Add<NcDontActive>("Guide", effect.transform);
+		return Kit.Prefab(effect);
+	}
+
+	static GameObject[] Hit()
+	{
+		return new GameObject[] { Effect("HitEffect") };
 	}
 
 	public static GameObject[] WeaponModels()
@@ -160,8 +173,8 @@ public static class FightPrefabs
 			Bomb b = m.gameObject.AddComponent<Bomb>();
 			b.isUseAssist = true;
 			b.Damage = 300;
-			b.ParticleHit = new GameObject[0];
-			b.HitTagLists = new string[0];
+			b.ParticleHit = Hit();
+			b.HitTagLists = new string[] { "Enemy" };
 			b.soundHit = Kit.Clip("blast");
 		}
 		else

@@ -71,7 +71,7 @@ public static class FightScenes
 			{
 				sm.SpawnList[j] = Spawner(sm, "Spawner" + j, enemies[(int)ks[j]], -p * (0.5f + j * 0.1f));
 			}
-			// 6, 8, 10 or 12 enemies, a whole number of rounds of the spawners.
+			// 6 to 12 enemies, a whole number of rounds of the spawners.
 			sm.SpawnCount = (6 + 2 * i + n - 1) / n * n;
 		}
 		BossManager bm = Kit.Add<BossManager>("BossManager", null);
@@ -214,15 +214,6 @@ public static class FightScenes
 		return page;
 	}
 
-	static PriceItem Price(Transform parent, string name)
-	{
-		UILabel label = Kit.Label(parent, name);
-		PriceItem price = label.gameObject.AddComponent<PriceItem>();
-		price.labelPrice = label;
-		price.spriteIcon = label.gameObject.AddComponent<UISprite>();
-		return price;
-	}
-
 	static UISlider Slider(Transform parent, string name, PanelGame pg, string method, out UILabel label)
 	{
 		UISlider slider = Kit.Slider(parent, name);
@@ -267,14 +258,14 @@ public static class FightScenes
 		pg.labelCount = Kit.Label(win, "Count");
 		pg.labelTime = Kit.Label(win, "Time");
 		pg.labelScore = Kit.Label(win, "Score");
-		pg.priceCoin = Price(win, "Coin");
-		pg.priceMoney = Price(win, "Money");
+		pg.priceCoin = Kit.Price(win, "Coin");
+		pg.priceMoney = Kit.Price(win, "Money");
 		pg.tfWeapon = Kit.Obj("Weapon", win).transform;
 		B(win, pg, "OnButtonBack");
 
 		Transform lose = (pg.PageLose = Page(t, "PageLose")).transform;
 		B(lose, pg, "OnButtonDied");
-		Price(B(lose, pg, "OnButtonReset").transform, "Price").Init(0, GameConst.BUY_REBIRTH_PRICE);
+		Kit.Price(B(lose, pg, "OnButtonReset").transform, "Price").Init(0, GameConst.BUY_REBIRTH_PRICE);
 
 		Transform pause = (pg.PagePause = Page(t, "PagePause")).transform;
 		B(pause, pg, "OnButtonContinue");
@@ -284,7 +275,7 @@ public static class FightScenes
 
 		Transform buy = (pg.PageBuyBullet = Page(t, "PageBuyBullet")).transform;
 		Kit.Label(buy, "Count", "+" + GameConst.BUY_BULLET_COUNT);
-		Price(buy, "Price").Init(GameConst.BUY_BULLET_PRICE, 0);
+		Kit.Price(buy, "Price").Init(GameConst.BUY_BULLET_PRICE, 0);
 		B(buy, pg, "OnButtonConfirmBuyBullet");
 		B(buy, pg, "OnButtonCancelBuyBullet");
 	}

@@ -76,7 +76,7 @@ public static class MenuScenes
 		item.coin = coin;
 		item.money = money;
 		Kit.Label(item.transform, "Info", text);
-		item.priceItem = Price(item.transform, "Price");
+		item.priceItem = Kit.Price(item.transform, "Price");
 		Kit.Button(item.transform, item, "OnButtonBuy");
 		Kit.Prefab(item.gameObject);
 		return item;
@@ -92,16 +92,6 @@ public static class MenuScenes
 	static UISprite S(Component parent, string name)
 	{
 		return Kit.Sprite(parent.transform, name);
-	}
-
-	/// <summary>A price: its label and its coin or money icon on one object.</summary>
-	static PriceItem Price(Transform parent, string name)
-	{
-		UILabel label = Kit.Label(parent, name);
-		PriceItem price = label.gameObject.AddComponent<PriceItem>();
-		price.labelPrice = label;
-		price.spriteIcon = label.gameObject.AddComponent<UISprite>();
-		return price;
 	}
 
 	/// <summary>
@@ -166,7 +156,7 @@ public static class MenuScenes
 		name = L(item, "Name");
 		info = list ? L(item, "Info") : null;
 		count = L(item, "Count");
-		price = list ? Price(item.transform, "Price") : null;
+		price = list ? Kit.Price(item.transform, "Price") : null;
 		icon = S(item, "Icon");
 		if (list) Kit.Button(item.transform, item, "OnButtonBuy");
 	}
@@ -275,7 +265,7 @@ public static class MenuScenes
 		page.modelParent = Model(page);
 		page.labelName = L(page, "Name");
 		page.labelInfo = L(page, "Info");
-		page.priceItem = Price(page.transform, "Price");
+		page.priceItem = Kit.Price(page.transform, "Price");
 		page.buttonUnlock = Kit.Button(page.transform, page, "OnButtonUnlock");
 		page.buttonUpgrade = Kit.Button(page.transform, page, "OnButtonUpgrade");
 		page.buttonEquip = Kit.Button(page.transform, page, "OnButtonEquipWeapon");
@@ -292,7 +282,7 @@ public static class MenuScenes
 		for (int i = 0; i < 2; i++)
 		{
 			page.bodyItems[i] = BodyView(page.transform, names[i], true);
-			page.priceItems[i] = Price(page.bodyItems[i].transform, "Price");
+			page.priceItems[i] = Kit.Price(page.bodyItems[i].transform, "Price");
 			page.buttons[i] = Kit.Button(page.bodyItems[i].transform, page, "OnButtonUpgrade" + names[i]).gameObject;
 		}
 		page.tfWeapon = Model(page);
@@ -342,7 +332,7 @@ public static class MenuScenes
 		weapon.labelName = L(weapon, "Name");
 		weapon.labelInfo = L(weapon, "Info");
 		weapon.spriteIcon = S(weapon, "Icon");
-		weapon.priceItem = Price(weapon.transform, "Price");
+		weapon.priceItem = Kit.Price(weapon.transform, "Price");
 		Kit.Button(weapon.transform, weapon, "OnButtonBuy");
 		page.sh_shopWeapon = List(page.Page[2].transform, "List", weapon);
 		return page;
@@ -388,8 +378,8 @@ public static class MenuScenes
 		mission.spriteLock.spriteName = "lock";
 		page.sh_LevelData = List(page.transform, "Missions", mission);
 		page.labelInfo = L(page, "Info");
-		page.priceItemCoin = Price(page.transform, "RewardCoin");
-		page.priceItemMoney = Price(page.transform, "RewardMoney");
+		page.priceItemCoin = Kit.Price(page.transform, "RewardCoin");
+		page.priceItemMoney = Kit.Price(page.transform, "RewardMoney");
 		Kit.Button(page.transform, page, "OnButtonFight");
 		Kit.Button(page.transform, page, "OnButtonEndlessFight");
 		return page;

@@ -60,10 +60,7 @@ public static class OldScenes
 		GameManager gm = Object.FindObjectOfType(typeof(GameManager)) as GameManager;
 		SpawnManager sm = gm.spawnManager[GameConst.LevelNum];
 		WaveManager waves = Kit.Add<WaveManager>("WaveManager", null);
-		// A spawn flash whose editor-only guide removes itself when the effect is made.
-		GameObject flash = Kit.Add<EffectScriptSample>("SpawnEffect", null).gameObject;
-		Kit.Add<NcDontActive>("Guide", flash.transform);
-		Kit.Prefab(flash);
+		GameObject flash = FightPrefabs.Effect("SpawnEffect");
 		waves.SpawnerList = new GameObject[sm.SpawnList.Length];
 		for (int i = 0; i < sm.SpawnList.Length; i++)
 		{
