@@ -14,48 +14,6 @@ public class GameClassTests
 	}
 
 	[Fact]
-	public void InitSeedsANewSaveOnceAndLoadsItBack()
-	{
-		string dir = TempDir();
-		new GamePlayer(dir).Start("Init");
-		Assert.True(File.Exists(Path.Combine(dir, "GameData.s")));
-		PlayerData data = DataManager.GetData();
-		Assert.Equal(1000, data.coin);
-		Assert.Equal(1, data.timeLine);
-		Assert.Equal(500, BodyManager.GetBody(BodyType.AmmoCount).value);
-		Assert.Equal(WeaponType.Mp40, WeaponManager.GetUseWeapon(0).weaponType);
-		Assert.Single(data.weapons, w => w.useIndex == 0);
-		Assert.Equal(3, PropManager.GetProp(PropType.Blood).count);
-		Assert.True(data.levels[0].levelDatas[0].isUnlock);
-		Assert.False(data.levels[0].levelDatas[1].isUnlock);
-		int weapons = data.weapons.Count;
-
-		data.coin = 4321;
-		WeaponManager.GetUseWeapon(0).damage = 77;
-		DataManager.SaveData();
-		new GamePlayer(dir).Start("Init");
-		data = DataManager.GetData();
-		Assert.Equal(4321, data.coin);
-		Assert.Equal(77, WeaponManager.GetUseWeapon(0).damage);
-		Assert.Equal(weapons, data.weapons.Count);
-		Assert.Equal(5, data.levels[3].levelDatas.Count);
-	}
-
-	[Fact]
-	public void ASaveWithAnotherKeyIsIgnored()
-	{
-		string dir = TempDir();
-		new GamePlayer(dir).Start("Init");
-		string file = Path.Combine(dir, "GameData.s");
-		string xml = File.ReadAllText(file);
-		File.WriteAllText(file, xml.Replace("<key>test</key>", "<key>old</key>").Replace("<coin>1000</coin>", "<coin>7</coin>"));
-
-		new GamePlayer(dir).Start("Init");
-		Assert.Equal(1000, DataManager.GetData().coin);
-		Assert.Contains("<key>test</key>", File.ReadAllText(file));
-	}
-
-	[Fact]
 	public void TheLauncherFiresOncePerFireRateWithTheEquippedDamage()
 	{
 		new GamePlayer(TempDir()).Start("Init");

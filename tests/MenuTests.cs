@@ -83,9 +83,11 @@ public class MenuTests : IDisposable
 		Assert.Contains("== scene Main ==", player.Do("click Start"));
 
 		Data.coin = 7;
+		WeaponManager.GetUseWeapon(0).damage = 77;
 		DataManager.SaveData();
 		Restart("Init");
 		Assert.Equal(7, Data.coin);
+		Assert.Equal(77, WeaponManager.GetUseWeapon(0).damage);
 	}
 
 	[Fact]
