@@ -59,7 +59,7 @@ public class GamePlayer
 			{
 				throw new ArgumentException("no slider: " + arg);
 			}
-			slider.value = float.Parse(arg.Substring(cut + 1), CultureInfo.InvariantCulture);
+			slider.value = Number(arg.Substring(cut + 1));
 			break;
 		case "key":
 			Engine.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
@@ -68,7 +68,7 @@ public class GamePlayer
 			Engine.GuiClick(arg);
 			break;
 		case "wait":
-			Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+			Engine.Run(Number(arg));
 			return Screen();
 		case "load":
 			Engine.LoadScene(arg);
@@ -100,6 +100,16 @@ public class GamePlayer
 		}
 		Engine.Run(seconds);
 		return loading + Screen();
+	}
+
+	static float Number(string text)
+	{
+		float value;
+		if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+		{
+			throw new ArgumentException("not a number: " + text);
+		}
+		return value;
 	}
 
 	static GameObject Need(string name)

@@ -74,6 +74,25 @@ public static class Kit
 		return slider;
 	}
 
+	/// <summary>
+	/// A slider whose change runs target.method, with a child label for its value.
+	/// </summary>
+	public static UISlider Slider(Transform parent, string name, MonoBehaviour target, string method, out UILabel label)
+	{
+		UISlider slider = Slider(parent, name);
+		slider.onChange.Add(new EventDelegate(target, method));
+		label = Label(slider.transform, "Value");
+		return slider;
+	}
+
+	/// <summary>
+	/// A placeholder text in the chosen language.
+	/// </summary>
+	public static string T(string zh, string en)
+	{
+		return GameConst.LANGUAGE_TYPE == GameConst.LANGUAGE_CH ? zh : en;
+	}
+
 	public static GameObject Prefab(GameObject go)
 	{
 		return Engine.MakePrefab(go);
@@ -81,10 +100,7 @@ public static class Kit
 
 	public static AudioClip Clip(string name, float length = 0.5f)
 	{
-		AudioClip clip = new AudioClip();
-		clip.name = name;
-		clip.length = length;
-		return clip;
+		return new AudioClip(name, length);
 	}
 
 	public static Texture2D Texture(string name)
@@ -92,13 +108,5 @@ public static class Kit
 		Texture2D texture = new Texture2D(1, 1);
 		texture.name = name;
 		return texture;
-	}
-
-	public static AnimationClip AnimClip(string name, float length)
-	{
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		clip.length = length;
-		return clip;
 	}
 }

@@ -9,7 +9,15 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		GamePlayer player = new GamePlayer();
-		Console.Write(player.Start(args.Length > 0 ? args[0] : "0"));
+		try
+		{
+			Console.Write(player.Start(args.Length > 0 ? args[0] : "0"));
+		}
+		catch (ArgumentException e)
+		{
+			Console.WriteLine("! " + e.Message);
+			return 1;
+		}
 		string line;
 		while (!player.Quit && (line = Console.ReadLine()) != null)
 		{

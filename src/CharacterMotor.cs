@@ -5,14 +5,11 @@ using UnityEngine;
 /// </summary>
 public class CharacterMotor : MonoBehaviour
 {
-	public bool canControl = true;
 	public Vector3 inputMoveDirection = Vector3.zero;
 	public CharacterMotorMovement movement = new CharacterMotorMovement();
 
 	void Update ()
 	{
-		if (canControl) {
-			transform.position += inputMoveDirection * movement.maxForwardSpeed * Time.deltaTime;
-		}
+		transform.position += inputMoveDirection * movement.maxForwardSpeed * Time.deltaTime;
 	}
 }

@@ -1,15 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The hit of a projectile: damages what it touches, shows Effect and removes itself. Colliders
+/// The hit of a projectile: damages what it touches and removes itself. Colliders
 /// of Owner and of the projectile itself are spared.
 /// </summary>
 public class Damage : MonoBehaviour
 {
 	public GameObject Owner;
 	public int damage = 100;
-	public GameObject Effect;
-	public AudioClip soundHit;
 	bool hit;
 
 	void OnTriggerStay (Collider other)
@@ -19,13 +17,6 @@ public class Damage : MonoBehaviour
 		DamageManager dm = other.gameObject.GetComponent<DamageManager> ();
 		if (dm != null) {
 			dm.ApplyDamage (damage, transform.forward * 50);
-		}
-		if (Effect) {
-			GameObject e = Instantiate (Effect, transform.position, Quaternion.identity) as GameObject;
-			Destroy (e, 1f);
-		}
-		if (soundHit) {
-			AudioSource.PlayClipAtPoint (soundHit, transform.position);
 		}
 		Destroy (gameObject);
 	}

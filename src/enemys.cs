@@ -202,7 +202,7 @@ public class Enemys : MonoBehaviour
                         }
                         Model.animation.CrossFade("attack0");
 
-                        // Damage lands halfway through the attack clip.
+                        // Damage lands halfway through the attack clip (at once for an explosion).
                         StartCoroutine(MeleeDamage(enemyType == EnemyType.Explosion ? 0 : Model.animation.GetClip("attack0").length / 2));
                         attacktimetemp = Time.time;
                     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,30 +6,12 @@ using Xunit;
 /// Jobs 12 to 14 played through the area scenes as the level page opens them: missions won and
 /// lost, props, aids, bullets, the boss and the endless fight.
 /// </summary>
-public class FightTests : IDisposable
+public class FightTests : PlayerTest
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "fight-tests-" + Guid.NewGuid().ToString("N"));
-	readonly GamePlayer player;
-
 	public FightTests()
 	{
-		GameConst.curLevel = null;
-		GameConst.curLevelData = null;
-		GameConst.isEndlessGame = false;
-		GameConst.isGameBack = false;
-		player = new GamePlayer(dir);
 		player.Start("Language");
 		Do("click SelectEnglish", "click Start", "click Gift", "click Level");
-	}
-
-	public void Dispose()
-	{
-		try { Directory.Delete(dir, true); } catch (IOException) { }
-	}
-
-	static PlayerData Data
-	{
-		get { return DataManager.GetData(); }
 	}
 
 	static GameManager Game
@@ -74,11 +55,6 @@ public class FightTests : IDisposable
 			Engine.Frame();
 		}
 		return done();
-	}
-
-	static bool Shown(string name)
-	{
-		return GamePlayer.Find(name) != null;
 	}
 
 	[Fact]

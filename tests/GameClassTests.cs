@@ -1,22 +1,14 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The game's own classes (issue 5), driven through the Init scene as the player runs it.
-public class GameClassTests
+public class GameClassTests : PlayerTest
 {
-	static string TempDir()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "gameclass-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		return dir;
-	}
-
 	[Fact]
 	public void TheLauncherFiresOncePerFireRateWithTheEquippedDamage()
 	{
-		new GamePlayer(TempDir()).Start("Init");
+		player.Start("Init");
 		Weapon weapon = WeaponManager.GetUseWeapon(0);
 		weapon.damage = 123;
 		GameObject gun = (GameObject)UnityEngine.Object.Instantiate(WeaponManager.GetWeaponPrefab(WeaponType.Mp40));
@@ -41,7 +33,6 @@ public class GameClassTests
 	[Fact]
 	public void NoiseVariesSmoothly()
 	{
-		new GamePlayer(TempDir());
 		FractalNoise noise = new FractalNoise(1.27f, 2.04f, 8.36f);
 		Vector3 last = SmoothRandom.GetVector3(20);
 		float f = noise.HybridMultifractal(0, 15.73f, 0.58f), lo = f, hi = f, moved = 0;

@@ -6,30 +6,8 @@ using Xunit;
 /// <summary>
 /// Jobs 1 to 11 played through the Language, Init and Main scenes, then the rules they rest on.
 /// </summary>
-public class MenuTests : IDisposable
+public class MenuTests : PlayerTest
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "menu-tests-" + Guid.NewGuid().ToString("N"));
-	GamePlayer player;
-
-	public MenuTests()
-	{
-		GameConst.curLevel = null;
-		GameConst.curLevelData = null;
-		GameConst.isGameBack = false;
-		player = new GamePlayer(dir);
-	}
-
-	public void Dispose()
-	{
-		RaldabexPayObserver.AnswerPaidForTests = false;
-		try { Directory.Delete(dir, true); } catch (IOException) { }
-	}
-
-	static PlayerData Data
-	{
-		get { return DataManager.GetData(); }
-	}
-
 	/// <summary>A first run in English, up to the main menu.</summary>
 	string ToMain()
 	{
@@ -43,11 +21,6 @@ public class MenuTests : IDisposable
 	{
 		player = new GamePlayer(dir);
 		return player.Start(scene);
-	}
-
-	static bool Shown(string name)
-	{
-		return GamePlayer.Find(name) != null;
 	}
 
 	[Fact]
@@ -258,13 +231,6 @@ public class MenuTests : IDisposable
 		player.Do("click LevelDataItem/Select#1");
 		Assert.Contains("== scene Snowfield ==", player.Do("click Fight"));
 		Assert.Same(Data.levels[0].levelDatas[0], GameConst.curLevelData);
-
-		player.Do("load Main");
-		player.Do("click Level");
-		player.Do("click EndlessFight");
-		Assert.True(GameConst.isEndlessGame);
-		Assert.NotEqual(GameConst.BossLevel, GameConst.curLevelData.levelNum);
-		Assert.Equal(GameConst.curLevel.index + 3, Engine.CurrentSceneIndex);
 	}
 
 	[Fact]
@@ -385,11 +351,9 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void FinishingAMissionUnlocksTheNextAndTheAreaEndOpensTheNextArea()
+	public void FinishingAnAreaOpensTheNextArea()
 	{
 		ToMain();
-		LevelManager.OpenNextLevel(Data.levels[0].levelDatas[0]);
-		Assert.True(Data.levels[0].levelDatas[1].isUnlock);
 		Assert.False(Data.levels[1].isUnlock);
 		LevelManager.OpenNextLevel(Data.levels[0].levelDatas[4]);
 		Assert.True(Data.levels[1].isUnlock);

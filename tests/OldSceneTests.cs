@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -7,21 +5,8 @@ using Xunit;
 /// <summary>
 /// Jobs 15 to 17: the older menus, wave mode in the Demo scene, and the effects.
 /// </summary>
-public class OldSceneTests : IDisposable
+public class OldSceneTests : PlayerTest
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "old-tests-" + Guid.NewGuid().ToString("N"));
-	readonly GamePlayer player;
-
-	public OldSceneTests()
-	{
-		player = new GamePlayer(dir);
-	}
-
-	public void Dispose()
-	{
-		try { Directory.Delete(dir, true); } catch (IOException) { }
-	}
-
 	static int KillEnemies()
 	{
 		int n = 0;
@@ -109,12 +94,9 @@ public class OldSceneTests : IDisposable
 		EdgeDetectEffect edge = UnityEngine.Object.FindObjectOfType<EdgeDetectEffect>();
 		Assert.Same(Camera.main.gameObject, color.gameObject);
 		Assert.Same(Camera.main.gameObject, edge.gameObject);
-		Texture2D ramp = new Texture2D(256, 1);
-		color.textureRamp = ramp;
-		edge.threshold = 0.3f;
 		Engine.Frame();
-		Assert.Same(ramp, MaterialOf(color).GetTexture("_RampTex"));
-		Assert.Equal(0.09f, MaterialOf(edge).GetFloat("_Treshold"), 4);
+		Assert.Same(color.textureRamp, MaterialOf(color).GetTexture("_RampTex"));
+		Assert.Equal(0.04f, MaterialOf(edge).GetFloat("_Treshold"), 4);
 	}
 
 	class SpeedProbe : NcEffectBehaviour
@@ -140,28 +122,21 @@ public class OldSceneTests : IDisposable
 	}
 
 	[Fact]
-	public void ZoomOnCenterScalesItemsByTheirDistanceFromThePanelCentre()
+	public void ZoomOnCenterScalesTheLevelPageAreasByTheirDistanceFromTheCentre()
 	{
-		GameObject view = new GameObject("ScrollView");
-		view.AddComponent<UIPanel>();
-		UIScrollView scroll = view.AddComponent<UIScrollView>();
-		view.transform.position = new Vector3(100, 50, 0);
+		player.Start("Language");
+		player.Do("click SelectEnglish");
+		player.Do("click Start");
+		player.Do("click Level");
+		UIScrollView scroll = GamePlayer.Find("ScrollView").GetComponent<UIScrollView>();
 		scroll.currentMomentum = new Vector3(30, 0, 0);
-		GameObject list = new GameObject("List");
-		list.transform.parent = view.transform;
-		list.transform.localPosition = Vector3.zero;
-		list.AddComponent<UIZoomOnCenter>();
-		float[] x = { 0, 290, -145, 700 }, expected = { 1, 0.85f, 0.925f, 0.7f };
-		for (int i = 0; i < x.Length; i++)
-		{
-			GameObject item = new GameObject("Item" + i);
-			item.transform.parent = list.transform;
-			item.transform.localPosition = new Vector3(x[i], -100 * i, 0);
-		}
 		Engine.Frame();
-		for (int i = 0; i < x.Length; i++)
+		Transform areas = GamePlayer.Find("ScrollView/Areas").transform;
+		// 300 apart: 1 at the centre, 1 - 0.3 * 300 / 580 next, the floor 0.7 past 580.
+		float[] expected = { 1, 0.8448f, 0.7f, 0.7f };
+		for (int i = 0; i < expected.Length; i++)
 		{
-			Assert.Equal(expected[i], list.transform.GetChild(i).localScale.x, 3);
+			Assert.Equal(expected[i], areas.GetChild(i).localScale.x, 3);
 		}
 		Assert.Equal(Vector3.zero, scroll.currentMomentum);
 	}

@@ -6,17 +6,12 @@ using UnityEngine;
 /// </summary>
 public static class FightPrefabs
 {
-	static string T(string zh, string en)
-	{
-		return GameConst.LANGUAGE_TYPE == 0 ? zh : en;
-	}
-
 	public static WeaponInfo[] Weapons()
 	{
 		return new WeaponInfo[] {
-			Weapon(WeaponType.Mp40, "Mp40", T("可靠的冲锋枪。", "A trusty submachine gun."), 20, 0, 500, 0.1f,
+			Weapon(WeaponType.Mp40, "Mp40", Kit.T("可靠的冲锋枪。", "A trusty submachine gun."), 20, 0, 500, 0.1f,
 				new int[] { 300, 600, 1200, 2400, 4800 }),
-			Weapon(WeaponType.Lightning, T("闪电枪", "Lightning gun"), T("电弧击穿一切。", "An arc that hits what the sight is on."), 60, 300, 1500, 0.3f,
+			Weapon(WeaponType.Lightning, Kit.T("闪电枪", "Lightning gun"), Kit.T("电弧击穿一切。", "An arc that hits what the sight is on."), 60, 300, 1500, 0.3f,
 				new int[] { 800, 1600, 3200, 6400, 12800 }) };
 	}
 
@@ -38,12 +33,10 @@ public static class FightPrefabs
 		wi.upgradePrice = prices;
 		GameObject go = wi.gameObject;
 		Animation anim = go.AddComponent<Animation>();
-		anim.AddClip(Kit.AnimClip("shoot", fireRate), "shoot");
-		anim.AddClip(Kit.AnimClip("down", 0.4f), "down");
-		anim.AddClip(Kit.AnimClip("up", 0.4f), "up");
+		anim.AddClip(new AnimationClip("shoot", fireRate), "shoot");
+		anim.AddClip(new AnimationClip("down", 0.4f), "down");
+		anim.AddClip(new AnimationClip("up", 0.4f), "up");
 		GunShooter shooter = go.AddComponent<GunShooter>();
-		shooter.gunType = type;
-		shooter.bulletCountMax = GameConst.AMMOCOUNT_ORIGIN_VALUE;
 		shooter.Guns = new GameObject[2];
 		GameObject bullet = type == WeaponType.Lightning ? null : Bullet();
 		for (int i = 0; i < 2; i++)
@@ -56,7 +49,7 @@ public static class FightPrefabs
 			gun.Flash.SetActive(false);
 			gun.fireRate = fireRate;
 			gun.playerAnim = anim;
-			gun.SoundGun = new AudioClip[0];
+			gun.SoundGun = new AudioClip[] { Kit.Clip(type + "Shot", 0.1f) };
 			gun.bullet = bullet;
 			gun.ForceShoot = 2000;
 			if (bullet == null)
@@ -66,13 +59,11 @@ public static class FightPrefabs
 				gun.gameObject.AddComponent<ParticleRenderer>();
 				LightningBolt bolt = gun.gameObject.AddComponent<LightningBolt>();
 				bolt.start = gun.MuzzlePosition.transform;
-				bolt.playerAnim = anim;
 				bolt.fireTime = fireRate;
 				bolt.zigs = 20;
 				bolt.ParticleHit = Hit();
 				bolt.HitTagLists = new string[] { "Enemy" };
 				bolt.soundShoot = Kit.Clip("lightning");
-				bolt.soundReload = new AudioClip[] { Kit.Clip("reload1"), Kit.Clip("reload2") };
 			}
 			shooter.Guns[i] = gun.gameObject;
 		}
@@ -179,7 +170,7 @@ public static class FightPrefabs
 		}
 		else
 		{
-			m.gameObject.AddComponent<Damage>().damage = 100;
+			m.gameObject.AddComponent<Damage>();
 		}
 		return Kit.Prefab(m.gameObject);
 	}
@@ -187,7 +178,7 @@ public static class FightPrefabs
 	/// <summary>A clip whose event at its end sends `function` to the animation's object.</summary>
 	public static AnimationClip EventClip(string name, float length, string function)
 	{
-		AnimationClip clip = Kit.AnimClip(name, length);
+		AnimationClip clip = new AnimationClip(name, length);
 		AnimationEvent e = new AnimationEvent();
 		e.time = length;
 		e.functionName = function;

@@ -18,11 +18,8 @@ public static class FightScenes
 
 	public static void Area(int area)
 	{
-		if (Object.FindObjectOfType(typeof(DataManager)) == null)
+		if (MenuScenes.InitFirst())
 		{
-			// Started here directly: the data root of scene 1 comes first, then this scene again.
-			MenuScenes.Init();
-			Application.LoadLevel(Engine.CurrentSceneIndex);
 			return;
 		}
 		if (GameConst.curLevelData == null)
@@ -32,7 +29,6 @@ public static class FightScenes
 			GameConst.LevelNum = 0;
 		}
 		GameManager gm = Kit.Add<GameManager>("GameManager", null);
-		gm.soundChangeWeapon = Kit.Clip("changeweapon");
 		gm.bossShowPosition = Kit.Obj("BossShowPosition").transform;
 		gm.soldierPrefab = Kit.Add<SoldierDied>("SoldierDied", null);
 		gm.soldierPrefab.gameObject.AddComponent<Animation>().clip = FightPrefabs.EventClip("died", 2, "OnPlayFinish");
@@ -118,7 +114,7 @@ public static class FightScenes
 		Animation anim = model.AddComponent<Animation>();
 		for (int i = 0; i < clips.Length; i += 2)
 		{
-			anim.AddClip(Kit.AnimClip((string)clips[i], (float)clips[i + 1]), (string)clips[i]);
+			anim.AddClip(new AnimationClip((string)clips[i], (float)clips[i + 1]), (string)clips[i]);
 		}
 		return model;
 	}
@@ -131,7 +127,6 @@ public static class FightScenes
 		Status status = go.AddComponent<Status>();
 		status.modelType = type;
 		status.RootBody = go;
-		status.Hitsound = new AudioClip[0];
 		go.AddComponent<CharacterMotor>().movement.maxForwardSpeed = speed;
 		go.AddComponent<SphereCollider>().radius = radius;
 		go.AddComponent<DamageManager>().body = go;
@@ -202,24 +197,11 @@ public static class FightScenes
 
 	// ---- The HUD.
 
-	static UIButton B(Transform parent, MonoBehaviour target, string method)
-	{
-		return Kit.Button(parent, target, method);
-	}
-
 	static GameObject Page(Transform parent, string name)
 	{
 		GameObject page = Kit.Obj(name, parent);
 		page.SetActive(false);
 		return page;
-	}
-
-	static UISlider Slider(Transform parent, string name, PanelGame pg, string method, out UILabel label)
-	{
-		UISlider slider = Kit.Slider(parent, name);
-		slider.onChange.Add(new EventDelegate(pg, method));
-		label = Kit.Label(slider.transform, "Value");
-		return slider;
 	}
 
 	static void Hud()
@@ -233,8 +215,8 @@ public static class FightScenes
 		pg.labelEnemyCount = Kit.Label(t, "EnemyCount");
 		pg.sliderPlayer = Kit.Slider(t, "Life", 1);
 		pg.sliderBoss = Kit.Slider(t, "BossLife", 1);
-		B(t, pg, "OnButtonPause");
-		B(t, pg, "OnButtonBuyBullet");
+		Kit.Button(t, pg, "OnButtonPause");
+		Kit.Button(t, pg, "OnButtonBuyBullet");
 		UIEventTrigger fire = Kit.Add<UIEventTrigger>("Fire", t);
 		fire.onPress.Add(new EventDelegate(pg, "OnButtonStartShoot"));
 		fire.onRelease.Add(new EventDelegate(pg, "OnButtonStopShoot"));
@@ -245,14 +227,13 @@ public static class FightScenes
 			prop.labelName = Kit.Label(prop.transform, "Name");
 			prop.labelUseCount = Kit.Label(prop.transform, "Count");
 			prop.spriteIcon = Kit.Sprite(prop.transform, "Icon");
-			B(prop.transform, prop, "OnButtonSelect");
+			Kit.Button(prop.transform, prop, "OnButtonSelect");
 		}
 		AidItem aid = pg.aidItem = Kit.Add<AidItem>("Aid", t);
 		aid.labelName = Kit.Label(aid.transform, "Name");
 		aid.labelUseCount = Kit.Label(aid.transform, "Count");
 		aid.spriteIcon = Kit.Sprite(aid.transform, "Icon");
-		B(aid.transform, aid, "OnButtonSelect");
-		Kit.Add<JoystickManager>("Joystick", t);
+		Kit.Button(aid.transform, aid, "OnButtonSelect");
 
 		Transform win = (pg.PageWin = Page(t, "PageWin")).transform;
 		pg.labelCount = Kit.Label(win, "Count");
@@ -261,22 +242,22 @@ public static class FightScenes
 		pg.priceCoin = Kit.Price(win, "Coin");
 		pg.priceMoney = Kit.Price(win, "Money");
 		pg.tfWeapon = Kit.Obj("Weapon", win).transform;
-		B(win, pg, "OnButtonBack");
+		Kit.Button(win, pg, "OnButtonBack");
 
 		Transform lose = (pg.PageLose = Page(t, "PageLose")).transform;
-		B(lose, pg, "OnButtonDied");
-		Kit.Price(B(lose, pg, "OnButtonReset").transform, "Price").Init(0, GameConst.BUY_REBIRTH_PRICE);
+		Kit.Button(lose, pg, "OnButtonDied");
+		Kit.Price(Kit.Button(lose, pg, "OnButtonReset").transform, "Price").Init(0, GameConst.BUY_REBIRTH_PRICE);
 
 		Transform pause = (pg.PagePause = Page(t, "PagePause")).transform;
-		B(pause, pg, "OnButtonContinue");
-		B(pause, pg, "OnButtonBack");
-		pg.sliderSound = Slider(pause, "Sound", pg, "OnSetSoundValue", out pg.labelSoundValue);
-		pg.sliderCrosshair = Slider(pause, "Crosshair", pg, "OnSetCrosshairValue", out pg.labelCrosshairValue);
+		Kit.Button(pause, pg, "OnButtonContinue");
+		Kit.Button(pause, pg, "OnButtonBack");
+		pg.sliderSound = Kit.Slider(pause, "Sound", pg, "OnSetSoundValue", out pg.labelSoundValue);
+		pg.sliderCrosshair = Kit.Slider(pause, "Crosshair", pg, "OnSetCrosshairValue", out pg.labelCrosshairValue);
 
 		Transform buy = (pg.PageBuyBullet = Page(t, "PageBuyBullet")).transform;
 		Kit.Label(buy, "Count", "+" + GameConst.BUY_BULLET_COUNT);
 		Kit.Price(buy, "Price").Init(GameConst.BUY_BULLET_PRICE, 0);
-		B(buy, pg, "OnButtonConfirmBuyBullet");
-		B(buy, pg, "OnButtonCancelBuyBullet");
+		Kit.Button(buy, pg, "OnButtonConfirmBuyBullet");
+		Kit.Button(buy, pg, "OnButtonCancelBuyBullet");
 	}
 }

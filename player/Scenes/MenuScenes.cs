@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class MenuScenes
 {
-	static string T(string zh, string en)
-	{
-		return GameConst.LANGUAGE_TYPE == 0 ? zh : en;
-	}
-
 	public static void Language()
 	{
 		PanelLanguage panel = Kit.Add<PanelLanguage>("PanelLanguage", null);
@@ -32,7 +27,6 @@ public static class MenuScenes
 		for (int i = 0; i < 4; i++)
 		{
 			lm.levels[i] = Kit.Add<LevelInfo>("Level" + i, lm.transform);
-			lm.levels[i].index = i;
 		}
 		PropManager pm = Kit.Add<PropManager>("PropManager", root);
 		pm.props = new PropInfo[] { Prop(pm.transform, PropType.Blood, 200), Prop(pm.transform, PropType.Rebirth, 500) };
@@ -56,7 +50,7 @@ public static class MenuScenes
 		}
 		Kit.Add<MTAManager>("MTAManager", null);
 		PanelInit panel = Kit.Add<PanelInit>("PanelInit", null);
-		panel.labelPoint = Kit.Label(panel.transform, "LabelPoint", T("点击开始游戏", "Touch to start"));
+		panel.labelPoint = Kit.Label(panel.transform, "LabelPoint", Kit.T("点击开始游戏", "Touch to start"));
 		Kit.Button(panel.labelPoint.transform, panel, "OnButtonStart");
 		panel.labelPoint.gameObject.SetActive(false);
 	}
@@ -131,7 +125,7 @@ public static class MenuScenes
 		item.spriteIcon = S(item, "Icon");
 		if (group > 0)
 		{
-			item.labelEquip = L(item, "Equip", T("已装备", "Equipped"));
+			item.labelEquip = L(item, "Equip", Kit.T("已装备", "Equipped"));
 			item.spriteUnlock = S(item, "Lock");
 			item.spriteUnlock.spriteName = "lock";
 		}
@@ -195,10 +189,29 @@ public static class MenuScenes
 		return Kit.Obj("Model", page.transform).transform;
 	}
 
+	/// <summary>
+	/// A scene started on its own first builds the data root of scene 1, then loads itself again at the
+	/// end of the first frame, once the save has loaded. True when it did so.
+	/// </summary>
+	public static bool InitFirst()
+	{
+		if (Object.FindObjectOfType(typeof(DataManager)) != null)
+		{
+			return false;
+		}
+		Init();
+		Application.LoadLevel(Engine.CurrentSceneIndex);
+		return true;
+	}
+
 	// ---- Scene 2: the main menu.
 
 	public static void Main()
 	{
+		if (InitFirst())
+		{
+			return;
+		}
 		UIRoot ui = Kit.Add<UIRoot>("UIRoot", null);
 		ui.gameObject.AddComponent<AutoScreen>();
 		Transform r = ui.transform;
@@ -221,7 +234,7 @@ public static class MenuScenes
 		manager.Panels = new PanelBasic[] { PlayerPage(r), WeaponPage(r), BodyPage(r), AssistPage(r), ShopPage(r), SystemPage(r), LevelPage(r) };
 
 		GameObject gift = manager.giftMenu = Kit.Obj("GiftMenu", r);
-		Kit.Label(gift.transform, "Text", T("每日礼物：", "Daily gift: ") + GameConst.TEXT_PROP_NAME[GameConst.LANGUAGE_TYPE, 0] + " x3, "
+		Kit.Label(gift.transform, "Text", Kit.T("每日礼物：", "Daily gift: ") + GameConst.TEXT_PROP_NAME[GameConst.LANGUAGE_TYPE, 0] + " x3, "
 			+ GameConst.TEXT_PROP_NAME[GameConst.LANGUAGE_TYPE, 1] + " x1");
 		Kit.Button(gift.transform, manager, "OnButtonGift");
 		gift.SetActive(false);
@@ -300,7 +313,7 @@ public static class MenuScenes
 	static PanelBasic ShopPage(Transform r)
 	{
 		PanelShop page = Page<PanelShop>(r);
-		string[] tabs = { "ShowProp", "ShowCurrency", "ShowWeapon" }, texts = { T("道具", "Props"), T("货币", "Currency"), T("武器", "Weapons") };
+		string[] tabs = { "ShowProp", "ShowCurrency", "ShowWeapon" }, texts = { Kit.T("道具", "Props"), Kit.T("货币", "Currency"), Kit.T("武器", "Weapons") };
 		GameObject[] tab = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -341,12 +354,8 @@ public static class MenuScenes
 	static PanelBasic SystemPage(Transform r)
 	{
 		PanelSystem page = Page<PanelSystem>(r);
-		page.sliderSound = Kit.Slider(page.transform, "Sound");
-		page.sliderSound.onChange.Add(new EventDelegate(page, "OnSetSoundValue"));
-		page.labelSoundValue = L(page.sliderSound, "Value");
-		page.sliderCrosshair = Kit.Slider(page.transform, "Crosshair");
-		page.sliderCrosshair.onChange.Add(new EventDelegate(page, "OnSetCrosshairValue"));
-		page.labelCrosshairValue = L(page.sliderCrosshair, "Value");
+		page.sliderSound = Kit.Slider(page.transform, "Sound", page, "OnSetSoundValue", out page.labelSoundValue);
+		page.sliderCrosshair = Kit.Slider(page.transform, "Crosshair", page, "OnSetCrosshairValue", out page.labelCrosshairValue);
 		return page;
 	}
 

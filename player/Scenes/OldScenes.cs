@@ -40,15 +40,12 @@ public static class OldScenes
 	}
 
 	/// <summary>
-	/// Area 1, mission 1 in wave mode. Started on its own, it first builds the Init scene's objects and
-	/// loads itself again at the end of the first frame, once their Start has loaded the save.
+	/// Area 1, mission 1 in wave mode.
 	/// </summary>
 	public static void Demo()
 	{
-		if (Object.FindObjectOfType(typeof(DataManager)) == null)
+		if (MenuScenes.InitFirst())
 		{
-			MenuScenes.Init();
-			Application.LoadLevel("Demo");
 			return;
 		}
 		GameConst.isEndlessGame = false;
@@ -80,11 +77,8 @@ public static class OldScenes
 		sm.SpawnList = new Spawner[0];
 		sm.SpawnCount = 99999;
 
-		GUISkin skin = Skin();
 		GameUI ui = Kit.Add<GameUI>("GameUI", null);
-		ui.skin = skin;
-		ui.menuSound = Kit.Clip("menu");
-		ui.gameObject.AddComponent<LabelText>().skin = skin;
+		ui.gameObject.AddComponent<LabelText>().skin = Skin();
 
 		// Image effects on the fight camera of the mission, with placeholder shaders and ramp.
 		GameObject cam = gm.playerPosition[GameConst.LevelNum].GetComponentsInChildren<Camera>(true)[0].gameObject;
