@@ -235,6 +235,31 @@ public class FightTests : PlayerTest
 	}
 
 	[Fact]
+	public void EveryAreasBossEntranceTurnsTheBossSpawnerOn()
+	{
+		for (int area = 1; area < 4; area++)
+		{
+			Data.levels[area].isUnlock = true;
+			Data.levels[area].levelDatas[GameConst.BossLevel].isUnlock = true;
+			Do("click LevelItem/Select#" + (area + 1), "click LevelDataItem/Select#5", "click Fight");
+			Assert.Equal(area + 3, Engine.CurrentSceneIndex);
+			Assert.True(Until(() => Game.spawnManager[GameConst.BossLevel].gameObject.activeSelf, 10));
+			Do("load Main", "click Level");
+		}
+	}
+
+	[Fact]
+	public void AHitJoltsTheViewWhichSettlesBack()
+	{
+		Fight(0);
+		Transform view = UnityEngine.Object.FindObjectOfType<MouseLooking>().transform;
+		Vector3 rest = view.forward;
+		GameManager.ApplyDamage(10, true);
+		Assert.True(Vector3.Distance(rest, view.forward) > 0.1f);
+		Assert.True(Until(() => Vector3.Distance(rest, view.forward) < 0.001f, 2));
+	}
+
+	[Fact]
 	public void ExplodingEnemyHitsAsItBlowsUp()
 	{
 		Data.levels[1].isUnlock = true;

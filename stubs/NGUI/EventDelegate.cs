@@ -18,8 +18,6 @@ public class EventDelegate
 	MethodInfo mMethod;
 	Callback mCallback;
 
-	public EventDelegate() { }
-
 	public EventDelegate(Callback call)
 	{
 		mCallback = call;

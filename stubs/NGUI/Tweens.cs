@@ -1,13 +1,12 @@
 // Stand-in for NGUI: UITweener and TweenScale, TweenPosition, TweenAlpha, moving their property
-// from `from` to `to` over `duration` seconds of scaled time after `delay`, while enabled.
+// from `from` to `to` over `duration` seconds of unscaled time after `delay`, while enabled.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
+	public enum Style { Once, PingPong }
 
-	public static UITweener current;
 	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
@@ -18,16 +17,10 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 	float mDir = 1f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	void Update()
 	{
-		if (!enabled) return;
-		float dt = Time.deltaTime;
+		// Frame time, not Time.deltaTime: NGUI tweens ignore timeScale, so they still run during a pause.
+		float dt = Engine.FrameTime;
 		if (!mStarted)
 		{
 			// The first frame only starts the clock, as in NGUI.
@@ -44,17 +37,13 @@ public abstract class UITweener : MonoBehaviour
 		}
 		mFactor += (duration > 0f ? dt / duration : 1f) * mDir;
 		bool done = false;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f) { mFactor = 2f - mFactor; mDir = -1f; }
 			else if (mFactor < 0f) { mFactor = -mFactor; mDir = 1f; }
 			mFactor = Mathf.Clamp01(mFactor);
 		}
-		else if ((mDir > 0f && mFactor >= 1f) || (mDir < 0f && mFactor <= 0f))
+		else if (mFactor >= 1f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			done = true;
@@ -63,10 +52,7 @@ public abstract class UITweener : MonoBehaviour
 		if (done)
 		{
 			enabled = false;
-			UITweener prev = current;
-			current = this;
-			try { EventDelegate.Execute(onFinished); }
-			finally { current = prev; }
+			EventDelegate.Execute(onFinished);
 		}
 	}
 
@@ -75,11 +61,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 
-	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-
 	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-
-	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 }
 
 public class TweenScale : UITweener
@@ -98,7 +80,7 @@ public class TweenPosition : UITweener
 	protected override void OnUpdate(float f) { transform.localPosition = from * (1f - f) + to * f; }
 }
 
-/// <summary>Fades the widget or panel on its object (else the first widget below it).</summary>
+/// <summary>Fades the widget or panel on its object (else the first active one below it).</summary>
 public class TweenAlpha : UITweener
 {
 	public float from = 1f;
@@ -107,23 +89,7 @@ public class TweenAlpha : UITweener
 
 	protected override void OnUpdate(float f)
 	{
-		if (mRect == null)
-		{
-			mRect = GetComponent<UIRect>();
-			if (mRect == null) mRect = FindBelow(transform);
-			if (mRect == null) return;
-		}
-		mRect.alpha = from + (to - from) * f;
-	}
-
-	static UIRect FindBelow(Transform t)
-	{
-		foreach (Transform child in t)
-		{
-			UIRect r = child.GetComponent<UIRect>();
-			if (r == null) r = FindBelow(child);
-			if (r != null) return r;
-		}
-		return null;
+		if (mRect == null) mRect = GetComponentInChildren<UIRect>();
+		if (mRect != null) mRect.alpha = from + (to - from) * f;
 	}
 }

@@ -79,7 +79,7 @@ public class UIScrollView : MonoBehaviour
 /// <summary>Reposition lays out the active children in order, one under another.</summary>
 public class UITable : MonoBehaviour
 {
-	public float cellHeight = 100f;
+	const float CellHeight = 100f;
 
 	public void Reposition()
 	{
@@ -88,7 +88,7 @@ public class UITable : MonoBehaviour
 		{
 			if (!child.gameObject.activeSelf) continue;
 			child.localPosition = new Vector3(0f, y, 0f);
-			y -= cellHeight;
+			y -= CellHeight;
 		}
 	}
 }

@@ -12,12 +12,9 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
-		public bool loop, playOnAwake = true;
-		[System.NonSerialized] double endsAt = -1;
-		public bool isPlaying => endsAt >= 0 && (loop || Time.now < endsAt);
-		public void Play() { if (clip == null) return; endsAt = Time.now + clip.length; AudioClip.Played(clip); }
-		public void Stop() => endsAt = -1;
+		public bool playOnAwake = true;
+		public void Play() => AudioClip.Played(clip);
+		public void Stop() { }
 		public void PlayOneShot(AudioClip c, float volumeScale = 1) => AudioClip.Played(c);
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume = 1) => AudioClip.Played(c);
 		internal override void EngineAwake() { if (playOnAwake && enabled) Play(); }

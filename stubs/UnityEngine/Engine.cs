@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static bool Quit;
 		public static string CurrentScene { get; private set; } = "";
 		public static int CurrentSceneIndex { get; private set; } = -1;
-		public static string[] SceneNames => scenes.Select(s => s.name).ToArray();
 		public static bool Loading => pendingLoad != null;
 		public static int Loads { get; private set; }
 		public static string DataPath
@@ -38,7 +37,7 @@ namespace UnityEngine
 				string env = Environment.GetEnvironmentVariable("GAME_DATA");
 				return dataPath ?? (string.IsNullOrEmpty(env) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-player") : env);
 			}
-			set { dataPath = value; PlayerPrefs.prefs = null; }
+			set { dataPath = value; }
 		}
 
 		public static void AddScene(string name, Action build)
@@ -62,12 +61,16 @@ namespace UnityEngine
 		public static List<string> TakeLog() { var l = Log; Log = new List<string>(); return l; }
 
 		public static List<GameObject> Roots() =>
-			all.OfType<GameObject>().Where(g => !g.destroyed && g.tr.parent == null && !g.prefab).ToList();
+			all.OfType<GameObject>().Where(g => !g.destroyed && g.tr.parent == null).ToList();
 
+		// A prefab is kept out of `all`: never found, updated or destroyed by a load, only copied by Instantiate.
 		public static GameObject MakePrefab(GameObject go)
 		{
 			go.transform.parent = null;
 			go.prefab = true;
+			var tree = new HashSet<Object>(ReferenceEqualityComparer.Instance);
+			foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) { tree.Add(t.gameObject); tree.UnionWith(t.gameObject.comps); }
+			all.RemoveAll(tree.Contains);
 			return go;
 		}
 
@@ -127,8 +130,9 @@ namespace UnityEngine
 			GuiLines.Clear();
 			CallAll("OnGUI");
 			GUI.color = Color.white;
-			foreach (var d in destroys.ToArray())
-				if (d.at <= Time.now + 1e-4) { destroys.Remove(d); DestroyNow(d.obj); }
+			var due = destroys.FindAll(d => d.at <= Time.now + 1e-4);
+			destroys.RemoveAll(d => d.at <= Time.now + 1e-4);
+			foreach (var d in due) DestroyNow(d.obj);
 			if (pendingOp != null && !pendingOp.isDone && pendingOp.progress < 0.75f) pendingOp.progress += 0.25f;
 			else if (pendingLoad != null) LoadScene(pendingLoad);
 		}
@@ -173,7 +177,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(t, true);
 			c.go = go;
 			go.comps.Add(c);
-			all.Add(c);
+			if (!go.IsPrefab) all.Add(c);
 			if (!building && !go.IsPrefab && go.activeInHierarchy) Awaken(c);
 			return c;
 		}
@@ -365,7 +369,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			var g = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = src.active };
+			var g = new GameObject(src.name) { tag = src.tag, active = src.active };
 			map[src] = g; map[src.tr] = g.tr;
 			if (parent != null) { g.tr._parent = parent; parent.children.Add(g.tr); }
 			g.tr.localPosition = src.tr.localPosition; g.tr.localRotation = src.tr.localRotation; g.tr.localScale = src.tr.localScale;
@@ -442,7 +446,6 @@ namespace UnityEngine
 		internal static double now;
 		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get => deltaTime; set { } }
 		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; internal set; }
 	}

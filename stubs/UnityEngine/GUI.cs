@@ -17,7 +17,7 @@ namespace UnityEngine
 
 	public sealed class GUISkin : ScriptableObject
 	{
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle();
+		public GUIStyle label = new GUIStyle();
 	}
 
 	public static class GUI

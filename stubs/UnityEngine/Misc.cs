@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -9,11 +10,9 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string persistentDataPath { get { string p = Engine.DataPath; Directory.CreateDirectory(p); return p; } }
-		public static string loadedLevelName => Engine.CurrentScene;
 		public static void LoadLevel(int index) => Engine.RequestLoad(index.ToString(), null);
 		public static void LoadLevel(string name) => Engine.RequestLoad(name, null);
 		public static AsyncOperation LoadLevelAsync(int index) { var op = new AsyncOperation(); Engine.RequestLoad(index.ToString(), op); return op; }
-		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation(); Engine.RequestLoad(name, op); return op; }
 		public static void Quit() { Engine.Quit = true; Engine.Log.Add("quit"); }
 		public static void OpenURL(string url) => Engine.Log.Add("open url: " + url);
 	}
@@ -33,10 +32,21 @@ namespace UnityEngine
 					foreach (string line in File.ReadAllLines(FilePath))
 					{
 						int i = line.IndexOf('\t');
-						if (i > 0) prefs[line.Substring(0, i)] = line.Substring(i + 1).Replace("\\n", "\n").Replace("\\\\", "\\");
+						if (i > 0) prefs[line.Substring(0, i)] = Unescape(line.Substring(i + 1));
 					}
 				return prefs;
 			}
+		}
+		// Undoes Save's escapes (\\ for a backslash, \n for a newline) in one pass from the left, so C:\new stays as it was.
+		static string Unescape(string s)
+		{
+			var b = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (s[i] == '\\' && i + 1 < s.Length) { i++; b.Append(s[i] == 'n' ? '\n' : s[i]); }
+				else b.Append(s[i]);
+			}
+			return b.ToString();
 		}
 		static void Save()
 		{
@@ -51,7 +61,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Engine.Log.Add(message?.ToString() ?? "Null");
-		public static void LogWarning(object message) => Log(message);
 		public static void LogWarning(object message, Object context) => Log(message);
 		public static void LogError(object message) => Log(message);
 	}

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Object
 	{
@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Clone(original, false, default, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, true, position, rotation);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, false, default, default);
 		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 		public static void DontDestroyOnLoad(Object obj)
@@ -49,16 +48,14 @@ namespace UnityEngine
 		[NonSerialized] internal List<Component> comps = new List<Component>();
 		[NonSerialized] internal bool active = true, prefab, ddol;
 		public string tag = "Untagged";
-		public int layer;
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			tr = new Transform { go = this };
 			comps.Add(tr);
 			Engine.all.Add(this);
 			Engine.all.Add(tr);
-			foreach (Type t in components) AddComponent(t);
 		}
 		public Transform transform => tr;
 		public GameObject gameObject => this;
@@ -98,8 +95,6 @@ namespace UnityEngine
 		public Animation animation => GetComponent<Animation>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public Collider collider => GetComponent<Collider>();
-		public Camera camera => GetComponent<Camera>();
-		public Light light => GetComponent<Light>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 	}
 
@@ -111,21 +106,15 @@ namespace UnityEngine
 		public Transform transform => go?.tr;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, options);
-		public void SendMessage(string method, SendMessageOptions options) => go.SendMessage(method, options);
 		public Rigidbody rigidbody => go.rigidbody;
 		public AudioSource audio => go.audio;
 		public Animation animation => go.animation;
 		public Renderer renderer => go.renderer;
 		public Collider collider => go.collider;
-		public Camera camera => go.camera;
-		public Light light => go.light;
 		public ParticleEmitter particleEmitter => go.particleEmitter;
 		// Engine components' own start-up (Animation.playAutomatically, AudioSource.playOnAwake).
 		internal virtual void EngineAwake() { }
@@ -140,9 +129,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool started;
-		public bool useGUILayout = true;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -186,17 +173,9 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public void Rotate(Vector3 euler, Space space = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-		}
+		public void Rotate(Vector3 euler, Space space = Space.Self) => localRotation = localRotation * Quaternion.Euler(euler);
 		public void Rotate(float x, float y, float z, Space space = Space.Self) => Rotate(new Vector3(x, y, z), space);
-		public void Rotate(Vector3 axis, float angle, Space space = Space.Self)
-		{
-			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
+		public void Rotate(Vector3 axis, float angle, Space space = Space.Self) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 		public void LookAt(Vector3 p) => LookAt(p, Vector3.up);
 		public void LookAt(Vector3 p, Vector3 up) { if (p != position) rotation = Quaternion.LookRotation(p - position, up); }

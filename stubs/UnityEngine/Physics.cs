@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force }
 
 	public class Collider : Component
 	{
@@ -25,34 +25,12 @@ namespace UnityEngine
 		internal override float LocalRadius => radius;
 		internal override Vector3 LocalCenter => center;
 	}
-	// Treated as the sphere around the box.
-	public class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-		public Vector3 center;
-		internal override float LocalRadius => Math.Max(size.x, Math.Max(size.y, size.z)) / 2;
-		internal override Vector3 LocalCenter => center;
-	}
-	// Treated as a sphere of the larger of radius and half height.
-	public class CapsuleCollider : Collider
-	{
-		public float radius = 0.5f, height = 2;
-		public Vector3 center;
-		internal override float LocalRadius => Math.Max(radius, height / 2);
-		internal override Vector3 LocalCenter => center;
-	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
-		public bool isKinematic;
-		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
-		{
-			if (isKinematic) return;
-			float m = Math.Max(mass, 1e-4f), dt = Time.fixedDeltaTime;
-			velocity += mode == ForceMode.Force ? f * (dt / m) : mode == ForceMode.Acceleration ? f * dt : mode == ForceMode.Impulse ? f / m : f;
-		}
+		// A force over one step of a body of mass 1.
+		public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force) => velocity += f * Time.deltaTime;
 		public void AddForceAtPosition(Vector3 f, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(f, mode);
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
 		{
@@ -68,7 +46,6 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 		public Transform transform => collider != null ? collider.transform : null;
@@ -96,7 +73,7 @@ namespace UnityEngine
 				if (t < 0 || t > best) continue;
 				best = t; found = true;
 				Vector3 p = origin + d * t;
-				hit = new RaycastHit { point = p, normal = (p - c.Center).normalized, distance = t, collider = c };
+				hit = new RaycastHit { point = p, normal = (p - c.Center).normalized, collider = c };
 			}
 			return found;
 		}
@@ -107,7 +84,7 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			foreach (Object o in Engine.all.ToArray())
-				if (o is Rigidbody rb && !rb.isKinematic && Engine.Live(rb)) rb.transform.position += rb.velocity * dt;
+				if (o is Rigidbody rb && Engine.Live(rb)) rb.transform.position += rb.velocity * dt;
 			List<Collider> cs = Colliders();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)

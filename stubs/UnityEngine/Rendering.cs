@@ -20,24 +20,17 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Light : Behaviour
-	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
-	}
+	public sealed class Light : Behaviour { }
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material _material;
-		public Material material { get => _material ??= new Material((Shader)null); set => _material = value; }
 	}
 
 	public class Shader : Object
 	{
 		public Shader() { }
 		public Shader(string name) { this.name = name; }
-		public static Shader Find(string name) => new Shader { name = name };
 	}
 
 	public class Material : Object
@@ -81,7 +74,7 @@ namespace UnityEngine
 	// Legacy particles as plain data: Emit adds particles, which stay until replaced.
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true;
+		public bool emit = true;
 		public float minEmission = 10, maxEmission = 10;
 		[NonSerialized] Particle[] list = new Particle[0];
 		public Particle[] particles { get => (Particle[])list.Clone(); set => list = (Particle[])value.Clone(); }
