@@ -12,31 +12,31 @@ public static class OldScenes
 		return skin;
 	}
 
-	static void MainCamera(string name)
+	/// <summary>The camera and the fading background both menus stand on.</summary>
+	static void Backdrop()
 	{
-		GameObject cam = Kit.Obj(name);
+		GameObject cam = Kit.Obj("Main Camera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
+		Kit.Add<Fadein>("Fadein", null).bg = Kit.Texture("background");
 	}
 
 	public static void Mainmenu()
 	{
-		MainCamera("Main Camera");
+		Backdrop();
 		MenuUI menu = Kit.Add<MenuUI>("MenuUI", null);
 		menu.skin = Skin();
 		menu.logoGame = Kit.Texture("logo");
 		menu.menuSound = Kit.Clip("menu");
-		Kit.Add<Fadein>("Fadein", null).bg = Kit.Texture("background");
 	}
 
 	public static void FinalScore()
 	{
-		MainCamera("Main Camera");
+		Backdrop();
 		FinalScoreMenu menu = Kit.Add<FinalScoreMenu>("FinalScoreMenu", null);
 		menu.skin = Skin();
 		menu.logoGame = Kit.Texture("logo");
 		menu.menuSound = Kit.Clip("menu");
-		Kit.Add<Fadein>("Fadein", null).bg = Kit.Texture("background");
 	}
 
 	/// <summary>
