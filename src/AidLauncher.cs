@@ -43,7 +43,7 @@ public class AidLauncher : MonoBehaviour
 	{
 		// Refills the single round once fireRate has passed since the last shot, so Shoot fires at
 		// most once per fireRate.
-		if (Time.time > nextFireTime + fireRate) {
+		if (Time.time > nextFireTime) {
 			AmmoIn = 1;
 		}	
 		// A target is chosen only after timetolock seconds since the last unlock, and only among

@@ -25,7 +25,7 @@ public class Bomb : MonoBehaviour
 	}
 
 	
-	void OnTriggerStay (Collider collider)
+	void OnTriggerEnter (Collider collider)
 	{
 		if (collider.tag == "Enemy" || collider.tag == "BugBody" || collider.tag == "Ground") {
 			if (isUseAssist) {
@@ -36,8 +36,8 @@ public class Bomb : MonoBehaviour
 			ParticleHitted (collider);
 			HitTarget (collider);
 			PlayHitSound ();
-			// The short delay lets the enlarged radius and effects take place before removal;
-			// OnTriggerStay may run again meanwhile, repeating damage.
+			// The short delay lets the enlarged radius reach the enemies around before removal;
+			// each collider is hit once, as it enters.
 			Destroy (gameObject, 0.05f);
 		}	
 	}

@@ -159,6 +159,8 @@ public class Boss : MonoBehaviour
 	{
 		// A stun can come straight from Move, so the walk is stopped here too.
 		GetComponent<CharacterMotor> ().inputMoveDirection = Vector3.zero;
+		// A stunned boss drops the attack it was in.
+		StopAllCoroutines ();
 		markIndex++;
 		nextStatus = BossStatus.Idle;
 		waitTime = Model.animation.GetClip (GameConst.ANIM_ENEMY_STUN).length;
@@ -174,6 +176,8 @@ public class Boss : MonoBehaviour
 	void BossDead ()
 	{
 		isDead = true;
+		GetComponent<CharacterMotor> ().inputMoveDirection = Vector3.zero;
+		StopAllCoroutines ();
 		Model.animation.wrapMode = WrapMode.Once;
 		Model.animation.CrossFade (GameConst.ANIM_ENEMY_DIED);
 		soundHandler.Play (SoundType.Died);

@@ -27,7 +27,7 @@ public class FinalScoreMenu : MonoBehaviour
 			GUI.skin = skin;
 		}
 
-		skin.label.alignment = TextAnchor.MiddleCenter;
+		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 
 		GUI.Box(new Rect(0, (Screen.height / 2) - 120, Screen.width, 220),"GAME OVER");
 
@@ -35,19 +35,19 @@ public class FinalScoreMenu : MonoBehaviour
 		{
 			// The font size is set on the shared skin style just before each label, because every
 			// later label inherits it.
-			skin.label.fontSize = 50;
+			GUI.skin.label.fontSize = 50;
 			GUI.Label(new Rect((Screen.width / 2) - 250, (Screen.height / 2) - 65, 500, 80),gameManager.Score.ToString());
-			skin.label.fontSize = 22;
+			GUI.skin.label.fontSize = 22;
 			GUI.Label(new Rect((Screen.width / 2) - 250, (Screen.height / 2) + 10, 500, 50),"SCORE");
 		}
-		skin.label.fontSize = 25;
+		GUI.skin.label.fontSize = 25;
 		if (GUI.Button(new Rect(Screen.width / 2 - 150, (Screen.height / 2) + 120, 300, 40),"TRY AGAIN"))
 		{
 			AudioSource.PlayClipAtPoint(menuSound,Vector3.zero);
 			if (FindObjectOfType(typeof(GameManager)))
 			{
 				// GameManager survives scene loads, so it is removed here. Otherwise it would
-				// carry into the next scene alongside the new one.
+				// carry into the next scene.
 				Destroy((FindObjectOfType(typeof(GameManager)) as GameManager).gameObject);
 			}
 			Application.LoadLevel("Demo");
@@ -62,7 +62,7 @@ public class FinalScoreMenu : MonoBehaviour
 			Application.LoadLevel("Mainmenu");
 		}
 
-		skin.label.fontSize = 14;
+		GUI.skin.label.fontSize = 14;
 		GUI.Label(new Rect((Screen.width / 2) - 250, (Screen.height) - 55, 500, 50),"Insect The Alien Shooter Starter Kit \n By Alex Morgan. www.devteam.example");
 	}
 }

@@ -30,7 +30,11 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         DontDestroyOnLoad(transform.gameObject);
-        // The last Awake to run becomes the instance.
+        // The last Awake to run becomes the instance; the manager kept from the level before goes.
+        if (instance != null)
+        {
+            Destroy(instance.gameObject);
+        }
         instance = this;
         SystemManager.ChangeSoundValue(DataManager.GetData().soundValue);
         Hpmax = BodyManager.GetBody(BodyType.HP).value;

@@ -12,7 +12,7 @@ public class GunShooter : MonoBehaviour
     public int bulletCountMax;
     bool Shooting;
     int loopGun;
-    int lastindex;
+    int lastindex = -1;
     bool isReload;
 
     LightningBolt[] lightningBolt;
@@ -42,10 +42,12 @@ public class GunShooter : MonoBehaviour
         if (loopGun >= Guns.Length)
         {
             loopGun = 0;
+            lastindex = -1;
         }
 
-        // A launcher is triggered only when loopGun differs from the last fired index. loopGun
-        // moves on only while that launcher has AmmoIn of at least 1.
+        // A launcher is triggered only when loopGun differs from the last fired index (none at
+        // first and after each round). loopGun moves on only while that launcher has AmmoIn of at
+        // least 1.
         if (lastindex != loopGun)
         {
             lastindex = loopGun;

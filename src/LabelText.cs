@@ -26,8 +26,8 @@ public class LabelText : MonoBehaviour
         }
         GUI.color = new Color(1f,1f,1f, textalpha);
 
-        skin.label.alignment = TextAnchor.MiddleCenter;
-        skin.label.fontSize = 25;
+        GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+        GUI.skin.label.fontSize = 25;
 
         // Text stays set after fading; only the alpha hides it.
         if (!textcenter.Equals(string.Empty))

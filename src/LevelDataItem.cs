@@ -23,7 +23,7 @@ public class LevelDataItem : MonoBehaviour
 			}
 		}
 
-		if(spriteIcon != null) 
+		if(spriteIcon != null && levelData != null) 
 		{
 			// Boss levels use the levelBoss sprites, others use levelMap. Both are suffixed by
 			// levelIndex, as in "levelMap2".
@@ -37,7 +37,7 @@ public class LevelDataItem : MonoBehaviour
 			}
 		}
 		// The lock icon shows only while the level is locked.
-		if(spriteLock != null) { spriteLock.gameObject.SetActive(!levelData.isUnlock); }
+		if(spriteLock != null && levelData != null) { spriteLock.gameObject.SetActive(!levelData.isUnlock); }
 	}
 	
 	public void OnButtonSelect()

@@ -16,8 +16,8 @@ public class MenuUI : MonoBehaviour
             GUI.skin = skin;
         }
 
-        skin.label.fontSize = 25;
-        skin.label.alignment = TextAnchor.MiddleCenter;
+        GUI.skin.label.fontSize = 25;
+        GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		
         // GUI.Button returns true only on the click frame, so the sound and the load happen once.
         if (GUI.Button(new Rect(Screen.width / 2 - 150, (Screen.height / 2) + 100, 300, 40), "START GAME"))
@@ -34,7 +34,7 @@ public class MenuUI : MonoBehaviour
         // The logo is 924 wide, so subtracting 462 centres it. It sits above the buttons.
         GUI.DrawTexture(new Rect((Screen.width / 2) - 462, (Screen.height / 2) - 200, 924, 250), logoGame);
 
-        skin.label.fontSize = 14;
+        GUI.skin.label.fontSize = 14;
         GUI.Label(new Rect((Screen.width / 2) - 250, (Screen.height) - 55, 500, 50),
             "Insect The Alien Shooter Starter Kit \n By Alex Morgan. www.devteam.example");
     }

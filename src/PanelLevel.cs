@@ -202,7 +202,8 @@ public class PanelLevel : PanelBasic
 		GameConst.isEndlessGame = true;
 		// The level is picked from dimension 1 and the entry from dimension 2 of LEVELDATA_NAME.
 		// Random.Range with ints excludes its upper bound, and the extra -1 here means the last
-		// entry is never chosen. With 5 entries, num2 falls in 0 to 3. Locks are not checked.
+		// entry, the boss mission, is never chosen. With 5 entries, num2 falls in 0 to 3. Locks are
+		// not checked.
 		int num = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(1));
 		int num2 = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(2) - 1);
 		GameConst.curLevel = DataManager.GetData().levels[num];

@@ -87,7 +87,7 @@ public class PanelManager : MonoBehaviour {
         int ryeartime = DataManager.GetData().TimeYear;
         int rmonthtime = DataManager.GetData().TimeMonth;
         int rdaytime = DataManager.GetData().TimeDay;
-        if (yeartime > ryeartime || monthtime > rmonthtime || daytime > rdaytime) {
+        if (yeartime * 10000 + monthtime * 100 + daytime > ryeartime * 10000 + rmonthtime * 100 + rdaytime) {
             DataManager.GetData().TimeYear = yeartime;
             DataManager.GetData().TimeMonth = monthtime;
             DataManager.GetData().TimeDay = daytime;

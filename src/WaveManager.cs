@@ -90,7 +90,9 @@ public class WaveManager : MonoBehaviour {
 			(FindObjectOfType(typeof(GameUI)) as GameUI).ShowMessage("WAVE COMPLETE" , 4f);
 		}
 		yield return new WaitForSeconds( TimeBeforeStartWave );
-		(FindObjectOfType(typeof(GameUI)) as GameUI).ShowMessage("NEXT WAVE" , 3f);
+		if(FindObjectOfType(typeof(GameUI))) {
+			(FindObjectOfType(typeof(GameUI)) as GameUI).ShowMessage("NEXT WAVE" , 3f);
+		}
 		yield return new WaitForSeconds(2f);
 		// enable spawn
 		spawnenable = true;

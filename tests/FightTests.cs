@@ -149,7 +149,8 @@ public class FightTests : PlayerTest
 		GameManager.ApplyDamage(50, false);
 		Assert.Equal(200, Game.Hp);
 		screen = Do("wait 5");
-		Assert.Contains("log: sound: machinegun", screen);
+		// Each of the two launchers fires once per fireRate (0.2 s) for 1.6 s.
+		Assert.InRange(screen.Split("log: sound: machinegun").Length - 1, 12, 16);
 		Assert.True(aid == null);
 		// The shots killed without the player firing.
 		Assert.True(Game.Score > 0);
@@ -171,8 +172,16 @@ public class FightTests : PlayerTest
 		AidManager.EquipAid(Data.aids[(int)AidType.Missile]);
 		Fight(0);
 		Do("wait 8", "click Aid/Select");
+		GameObject bomb = UnityEngine.Object.FindObjectOfType<AidLauncher>().missile;
 		Assert.Contains("log: sound: blast", Do("wait 5"));
 		Assert.True(Game.Score > 0);
+		// A blast hits an enemy once, though it lasts past the next physics step.
+		Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<Status>(), s => s.modelType == ModelType.Enemy), 10));
+		Status enemy = Array.Find(UnityEngine.Object.FindObjectsOfType<Status>(), s => s.modelType == ModelType.Enemy);
+		enemy.Hp = 10000;
+		UnityEngine.Object.Instantiate(bomb, enemy.transform.position, Quaternion.identity);
+		Do("wait 0.5");
+		Assert.Equal(10000 - bomb.GetComponent<Bomb>().Damage, enemy.Hp);
 	}
 
 	[Fact]
@@ -228,8 +237,15 @@ public class FightTests : PlayerTest
 		}
 		Assert.Contains("PanelGame/BossLife: slider 0.25", Do("wait 0.1"));
 		Assert.True(Game.Hp < Game.Hpmax);
+		// Killed as it walks up again, it stops where it falls.
+		boss.transform.position -= me.forward * 20;
+		Do("wait 0.5");
 		status.ApplyDamage(status.Hp, Vector3.zero);
-		Assert.True(Until(() => anim.IsPlaying("died"), 1));
+		Do("wait 0.1");
+		Assert.True(anim.IsPlaying("died"));
+		Vector3 fell = boss.transform.position;
+		Do("wait 0.5");
+		Assert.Equal(fell, boss.transform.position);
 		Assert.True(Until(() => boss == null, 5));
 		Assert.DoesNotContain("BossLife", Do("wait 0.1"));
 	}
@@ -293,6 +309,8 @@ public class FightTests : PlayerTest
 			Assert.NotEqual(GameConst.BossLevel, GameConst.LevelNum);
 			Assert.Equal(GameConst.curLevelData.levelIndex + 3, Engine.CurrentSceneIndex);
 			Assert.Equal(99999, GameManager.GetEnemyCount());
+			// The manager of the fight before was replaced, not kept beside this one.
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<GameManager>());
 			Do("click Pause", "click Back", "wait 0.5");
 			Assert.Equal("Main", Engine.CurrentScene);
 		}

@@ -28,6 +28,18 @@ public class GameClassTests : PlayerTest
 		Assert.Equal(1, launcher.AmmoIn);
 		launcher.Shoot(() => shots++);
 		Assert.Equal(2, shots);
+		// A weapon with a single gun fires it again on each refill.
+		GameObject prefab = WeaponManager.GetWeaponPrefab(WeaponType.Mp40);
+		GunShooter single = prefab.GetComponent<GunShooter>();
+		single.Guns = new GameObject[] { single.Guns[0] };
+		single = ((GameObject)UnityEngine.Object.Instantiate(prefab)).GetComponent<GunShooter>();
+		single.bulletCount = 10;
+		for (int i = 0; i < 20; i++)
+		{
+			single.Shoot();
+			Engine.Frame();
+		}
+		Assert.InRange(single.bulletCount, 0, 7);
 	}
 
 	[Fact]

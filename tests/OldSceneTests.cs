@@ -33,6 +33,9 @@ public class OldSceneTests : PlayerTest
 		string screen = player.Start("Mainmenu");
 		Assert.Contains("gui button: [START GAME]", screen);
 		Assert.Contains("log: open url: http://www.devteam.example/", player.Do("gui WEBSITE"));
+		// With no skin set, the buttons draw in the default one.
+		UnityEngine.Object.FindObjectOfType<MenuUI>().skin = null;
+		Assert.Contains("gui button: [START GAME]", player.Do("wait 0.1"));
 		screen = player.Do("gui START GAME");
 		Assert.Contains("== scene Demo ==", screen);
 		Assert.Contains("log: sound: menu", screen);
@@ -60,6 +63,16 @@ public class OldSceneTests : PlayerTest
 		Assert.Contains("gui label: \"NEXT WAVE\"", player.Do("wait 7"));
 		player.Do("wait 4");
 		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Enemy"));
+		// Without a GameUI to show the messages, the waves still go on.
+		UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<GameUI>());
+		for (int i = 0; i < 200 && waves.WaveNum == 2; i++)
+		{
+			KillEnemies();
+			player.Do("wait 0.5");
+		}
+		Assert.Equal(3, waves.WaveNum);
+		player.Do("wait 11");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Enemy"));
 	}
 
 	[Fact]
@@ -76,7 +89,10 @@ public class OldSceneTests : PlayerTest
 		player.Do("wait 0.5");
 		int score = GameManager.GetScore();
 		Assert.True(score > 0);
-		string screen = player.Do("load FinalScore");
+		player.Do("load FinalScore");
+		// With no skin set, the screen draws in the default one.
+		UnityEngine.Object.FindObjectOfType<FinalScoreMenu>().skin = null;
+		string screen = player.Do("wait 0.1");
 		Assert.Contains("gui label: \"GAME OVER\"", screen);
 		Assert.Contains("gui label: \"" + score + "\"", screen);
 		Assert.Contains("== scene Demo ==", player.Do("gui TRY AGAIN"));

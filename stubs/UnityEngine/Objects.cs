@@ -130,6 +130,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		public void StopAllCoroutines() => Engine.routines.ForEach(c => c.done |= c.owner == this);
 	}
 
 	public class Transform : Component, IEnumerable

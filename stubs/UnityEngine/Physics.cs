@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: plain physics. Every collider is a sphere; rigidbodies move by their velocity
-// (no gravity, no collisions); triggers get OnTriggerStay each fixed step they overlap a collider.
+// (no gravity, no collisions); triggers get OnTriggerEnter on the first fixed step they overlap a collider,
+// and OnTriggerStay on each.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,11 +82,15 @@ namespace UnityEngine
 		public static Collider[] OverlapSphere(Vector3 position, float radius) =>
 			Colliders().Where(c => (c.Center - position).magnitude <= radius + c.Radius).ToArray();
 
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
 		internal static void Step(float dt)
 		{
 			foreach (Object o in Engine.all.ToArray())
 				if (o is Rigidbody rb && Engine.Live(rb)) rb.transform.position += rb.velocity * dt;
 			List<Collider> cs = Colliders();
+			HashSet<(Collider, Collider)> was = touching;
+			touching = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
 				{
@@ -94,6 +99,12 @@ namespace UnityEngine
 					Rigidbody ra = a.attachedRigidbody;
 					if (ra != null && ra == b.attachedRigidbody) continue;
 					if ((a.Center - b.Center).magnitude > a.Radius + b.Radius) continue;
+					touching.Add((a, b));
+					if (!was.Contains((a, b)))
+					{
+						if (Engine.Live(a)) a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+						if (Engine.Live(b)) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+					}
 					if (Engine.Live(a)) a.gameObject.SendMessage("OnTriggerStay", b, SendMessageOptions.DontRequireReceiver);
 					if (Engine.Live(b)) b.gameObject.SendMessage("OnTriggerStay", a, SendMessageOptions.DontRequireReceiver);
 				}
