@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 14 played through the area scenes as the level page opens them: missions won and
+/// Fights played through the area scenes as the level page opens them: missions won and
 /// lost, props, aids, bullets, the boss and the endless fight.
 /// </summary>
 public class FightTests : PlayerTest

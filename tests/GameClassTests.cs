@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The game's own classes (issue 5), driven through the Init scene as the player runs it.
+// The game's own classes, driven through the Init scene as the player runs it.
 public class GameClassTests : PlayerTest
 {
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 11 played through the Language, Init and Main scenes, then the rules they rest on.
+/// The menus played through the Language, Init and Main scenes, then the rules they rest on.
 /// </summary>
 public class MenuTests : PlayerTest
 {
@@ -24,7 +24,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job01_LanguageIsChosenOnceAndRemembered()
+	public void LanguageIsChosenOnceAndRemembered()
 	{
 		string screen = player.Start("Language");
 		Assert.Contains("PanelLanguage/SelectChinese: [button]", screen);
@@ -37,7 +37,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job02_FirstRunSeedsAndSavesThenLaterRunsLoad()
+	public void FirstRunSeedsAndSavesThenLaterRunsLoad()
 	{
 		player.Start("Language");
 		string screen = player.Do("click SelectEnglish");
@@ -64,7 +64,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job03_MainMenuSwitchesPagesAndAsksBeforeExit()
+	public void MainMenuSwitchesPagesAndAsksBeforeExit()
 	{
 		string screen = ToMain();
 		Assert.Contains("UIRoot/Basic/Coin: \"1000\"", screen);
@@ -87,7 +87,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job04_PlayerPageShowsWhatIsEquipped()
+	public void PlayerPageShowsWhatIsEquipped()
 	{
 		string screen = ToMain();
 		Assert.Contains("PanelPlayer/WeaponItem/Name: \"" + Data.weapons[0].name + "\"", screen);
@@ -106,7 +106,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job05_WeaponsAreUnlockedUpgradedAndEquipped()
+	public void WeaponsAreUnlockedUpgradedAndEquipped()
 	{
 		ToMain();
 		string screen = player.Do("click WeaponPage");
@@ -131,7 +131,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job06_BodyUpgradesShowTheNextValue()
+	public void BodyUpgradesShowTheNextValue()
 	{
 		ToMain();
 		string screen = player.Do("click BodyPage");
@@ -146,7 +146,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job07_AssistPageBuysPropsAndAidsAndEquipsOne()
+	public void AssistPageBuysPropsAndAidsAndEquipsOne()
 	{
 		ToMain();
 		string screen = player.Do("click AssistPage");
@@ -169,7 +169,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job08_ShopTabsAndTheWeaponAtFullLevel()
+	public void ShopTabsAndTheWeaponAtFullLevel()
 	{
 		ToMain();
 		string screen = player.Do("click Shop");
@@ -198,7 +198,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job09_SystemSlidersAreSavedWhenThePageIsLeft()
+	public void SystemSlidersAreSavedWhenThePageIsLeft()
 	{
 		ToMain();
 		string screen = player.Do("click System");
@@ -215,7 +215,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job10_LevelPageShowsMissionsAndStartsFights()
+	public void LevelPageShowsMissionsAndStartsFights()
 	{
 		ToMain();
 		string screen = player.Do("click Level");
@@ -234,7 +234,7 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
-	public void Job11_LoadingShowsItsProgress()
+	public void LoadingShowsItsProgress()
 	{
 		ToMain();
 		player.Do("click Level");
@@ -249,7 +249,7 @@ public class MenuTests : PlayerTest
 		Assert.Equal("Snowfield", Engine.CurrentScene);
 	}
 
-	// ---- The rules the jobs rest on.
+	// ---- The rules the menus rest on.
 
 	[Fact]
 	public void SaveWithAnotherKeyIsIgnored()

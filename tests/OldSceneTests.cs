@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 to 17: the older menus, wave mode in the Demo scene, and the effects.
+/// The older menus, wave mode in the Demo scene, and the effects.
 /// </summary>
 public class OldSceneTests : PlayerTest
 {

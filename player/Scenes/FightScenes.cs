@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scenes 3 to 6, the four areas (jobs 12 to 14): GameManager with the five player positions and
+/// Scenes 3 to 6, the four areas: GameManager with the five player positions and
 /// spawn managers (missions 1 to 4, then the boss's), the boss entrances, the enemies, the boss
 /// and the HUD (PanelGame). Blank placeholders stand for art and sound.
 /// </summary>

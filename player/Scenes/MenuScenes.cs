@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scenes 0 Language, 1 Init and 2 Main (jobs 1 to 11): the objects, field values, prefabs and
+/// Scenes 0 Language, 1 Init and 2 Main: the objects, field values, prefabs and
 /// button wiring their scripts look up.
 /// </summary>
 public static class MenuScenes

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The older IMGUI menus and the wave-mode demo (jobs 15 to 17): "Mainmenu", "Demo", "FinalScore".
+/// The older IMGUI menus and the wave-mode demo: "Mainmenu", "Demo", "FinalScore".
 /// </summary>
 public static class OldScenes
 {
