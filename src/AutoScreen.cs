@@ -8,7 +8,7 @@ public class AutoScreen : MonoBehaviour
 		if (uiroot != null) {
 				// Narrow screens below 3:2 (4:3 is 1.33) use a taller 768 virtual height; wider
 				// ones use 640.
-				if ((float)Screen.width / (float)Screen.height < 1.5) {
+				if ((float)Screen.width / Screen.height < 1.5) {
 						uiroot.maximumHeight = 768;
 						uiroot.minimumHeight = 768;
 				} else {

@@ -215,13 +215,13 @@ public class LightningBolt : MonoBehaviour
 						
 		for(int i = 0; i < particles.Length; i++)
 		{
-			Vector3 pos = Vector3.Lerp(start.position, targetPosition, oneOverZigs*(float)i);
+			Vector3 pos = Vector3.Lerp(start.position, targetPosition, oneOverZigs*i);
 			Vector3 noiseValue = new Vector3(noise.Noise(offset + pos.x, offset + pos.y, offset + pos.z),
 											 noise.Noise(offset2 + pos.x, offset2 + pos.y, offset2 + pos.z),
 											 noise.Noise(offset3 + pos.x, offset3 + pos.y, offset3 + pos.z));
 			// Displacement grows with i, so the bolt stays pinned at start and wobbles most at the
 			// far end. Halfway along, the offset is noise × scale × 0.5.
-			pos = pos + noiseValue*scale*((float)(i) * oneOverZigs);
+			pos = pos + noiseValue*scale*(i * oneOverZigs);
 			particles[i].position = pos;
 			particles[i].color = Color.white;
 			particles[i].energy = 1.0f;

@@ -29,9 +29,9 @@ public class PanelAssist : PanelBasic
 		{
 			if (list[i].propType == PropType.Rifle || list[i].propType == PropType.Rebirth)
 			{
-				GameObject gameObject = sh_prop.Create();
-				PropItem component = gameObject.GetComponent<PropItem>();
-				component.Init(list[i], null, OnBuyProp);
+				GameObject go = sh_prop.Create();
+				PropItem item = go.GetComponent<PropItem>();
+				item.Init(list[i], null, OnBuyProp);
 			}
 		}
 		sh_prop.Reposition();
@@ -43,9 +43,9 @@ public class PanelAssist : PanelBasic
 		List<Aid> list = DataManager.GetData().aids;
 		for (int i = 0; i < list.Count; i++)
 		{
-			GameObject gameObject = sh_aid.Create();
-			AidItem component = gameObject.GetComponent<AidItem>();
-			component.Init(list[i], null, OnBuyAid, OnEquipAid);
+			GameObject go = sh_aid.Create();
+			AidItem item = go.GetComponent<AidItem>();
+			item.Init(list[i], null, OnBuyAid, OnEquipAid);
 		}
 		sh_aid.Reposition();
 	}

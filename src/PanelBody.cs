@@ -69,12 +69,12 @@ public class PanelBody : PanelBasic
 		// Only weapons with useIndex 0 get a model shown here. Every such weapon is added, because
 		// this loop has no break.
 		CreateObj.Clear(tfWeapon);
-		List<Weapon> list2 = DataManager.GetData().weapons;
-		for (int k = 0; k < list2.Count; k++)
+		List<Weapon> weapons = DataManager.GetData().weapons;
+		for (int k = 0; k < weapons.Count; k++)
 		{
-			if (list2[k].useIndex == 0)
+			if (weapons[k].useIndex == 0)
 			{
-				CreateObj.Create(WeaponManager.GetWeaponModel(list2[k].weaponType), tfWeapon);
+				CreateObj.Create(WeaponManager.GetWeaponModel(weapons[k].weaponType), tfWeapon);
 			}
 		}
 	}

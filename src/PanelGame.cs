@@ -161,7 +161,7 @@ public class PanelGame : MonoBehaviour
 		PageWin.SetActive(true);
 		if (labelCount != null)
 		{
-			labelCount.text = ((!GameConst.isEndlessGame) ? GameManager.GetEnemyCount().ToString() : string.Empty);
+			labelCount.text = GameConst.isEndlessGame ? string.Empty : GameManager.GetEnemyCount().ToString();
 		}
 		if (labelTime != null)
 		{
@@ -180,8 +180,8 @@ public class PanelGame : MonoBehaviour
 			LevelManager.SetReward();
 		}
 		// An AudioSource is added on every call, so repeated wins pile up sources on this object.
-		base.gameObject.AddComponent<AudioSource>();
-		base.audio.PlayOneShot(audioGameEnd);
+		gameObject.AddComponent<AudioSource>();
+		audio.PlayOneShot(audioGameEnd);
 		CreateObj.Clear(tfWeapon);
 		List<Weapon> list = DataManager.GetData().weapons;
 		for (int i = 0; i < list.Count; i++)
@@ -202,7 +202,7 @@ public class PanelGame : MonoBehaviour
 	public void ShowPause(bool isShow)
 	{
 		// A time scale of 0 freezes time-scaled gameplay while the page is shown.
-		Time.timeScale = ((!isShow) ? 1 : 0);
+		Time.timeScale = isShow ? 0 : 1;
 		PagePause.SetActive(isShow);
 	}
 

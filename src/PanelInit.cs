@@ -48,12 +48,12 @@ public class PanelInit : MonoBehaviour
 
 	private static void InitBodyData()
 	{
-		Body item = new Body(BodyType.HP, GameConst.TEXT_BODY_HP[GameConst.LANGUAGE_TYPE], 200, 0);
+		Body hp = new Body(BodyType.HP, GameConst.TEXT_BODY_HP[GameConst.LANGUAGE_TYPE], 200, 0);
 		// The last constructor argument becomes useIndex, which sets the slot used by the body
 		// panels: HP in slot 0 and AmmoCount in slot 1.
-		Body item2 = new Body(BodyType.AmmoCount, GameConst.TEXT_BODY_AMMOCOUNT[GameConst.LANGUAGE_TYPE], 500, 1);
-		DataManager.GetData().bodys.Add(item);
-		DataManager.GetData().bodys.Add(item2);
+		Body ammoCount = new Body(BodyType.AmmoCount, GameConst.TEXT_BODY_AMMOCOUNT[GameConst.LANGUAGE_TYPE], 500, 1);
+		DataManager.GetData().bodys.Add(hp);
+		DataManager.GetData().bodys.Add(ammoCount);
 	}
 
 	private static void InitWeaponData()

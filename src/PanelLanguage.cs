@@ -8,12 +8,12 @@ public class PanelLanguage : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		string @string = PlayerPrefs.GetString("selectLanguage", string.Empty);
-		if (@string.Equals(GameConst.LANGUAGE[0]))
+		string language = PlayerPrefs.GetString("selectLanguage", string.Empty);
+		if (language.Equals(GameConst.LANGUAGE[0]))
 		{
 			OnSelectChinese();
 		}
-		else if (@string.Equals(GameConst.LANGUAGE[1]))
+		else if (language.Equals(GameConst.LANGUAGE[1]))
 		{
 			OnSelectEnglish();
 		}

@@ -60,7 +60,7 @@ public class PanelLevel : PanelBasic
 			levelParent[i].localScale = Vector3.one;
 			foreach (Transform item in levelParent[i])
 			{
-				Object.Destroy(item.gameObject);
+				Destroy(item.gameObject);
 			}
 		}
 		sh_Level.Clear();
@@ -68,21 +68,21 @@ public class PanelLevel : PanelBasic
 		tempLevel = new List<GameObject>();
 		for (int j = 0; j < list.Count; j++)
 		{
-			GameObject gameObject = sh_Level.Create();
-			CreateObj.SetParent(gameObject, levelParent[j]);
-			LevelItem component = gameObject.GetComponent<LevelItem>();
-			component.Init(list[j], OnSelectLevel);
-			tempLevel.Add(gameObject);
+			GameObject go = sh_Level.Create();
+			CreateObj.SetParent(go, levelParent[j]);
+			LevelItem item = go.GetComponent<LevelItem>();
+			item.Init(list[j], OnSelectLevel);
+			tempLevel.Add(go);
 			// With no saved selection the first level is picked. Otherwise the item whose index
 			// matches the saved level is picked. An empty level list leaves curLevelItem null.
 			if (curLevel == null)
 			{
 				curLevel = list[j];
-				curLevelItem = component;
+				curLevelItem = item;
 			}
 			else if (list[j].index == curLevel.index)
 			{
-				curLevelItem = component;
+				curLevelItem = item;
 			}
 		}
 		// Selecting the item runs OnSelectLevel, which fills the level data list.
@@ -97,19 +97,19 @@ public class PanelLevel : PanelBasic
 		List<LevelData> list = level.levelDatas;
 		for (int i = 0; i < list.Count; i++)
 		{
-			GameObject gameObject = sh_LevelData.Create();
-			LevelDataItem component = gameObject.GetComponent<LevelDataItem>();
-			component.Init(list[i], OnSelectLevelData);
+			GameObject go = sh_LevelData.Create();
+			LevelDataItem item = go.GetComponent<LevelDataItem>();
+			item.Init(list[i], OnSelectLevelData);
 			// The level data item is matched by levelNum, so a saved entry survives when the list
 			// is rebuilt for another level.
 			if (curLevelData == null)
 			{
 				curLevelData = list[i];
-				curLevelDataItem = component;
+				curLevelDataItem = item;
 			}
 			else if (list[i].levelNum == curLevelData.levelNum)
 			{
-				curLevelDataItem = component;
+				curLevelDataItem = item;
 			}
 		}
 		curLevelDataItem.OnButtonSelect();
@@ -202,13 +202,13 @@ public class PanelLevel : PanelBasic
 		GameConst.isEndlessGame = true;
 		// The level is picked from dimension 1 and the entry from dimension 2 of LEVELDATA_NAME.
 		// Random.Range with ints excludes its upper bound, and the extra -1 here means the last
-		// entry, the boss mission, is never chosen. With 5 entries, num2 falls in 0 to 3. Locks are
+		// entry, the boss mission, is never chosen. With 5 entries, levelNum falls in 0 to 3. Locks are
 		// not checked.
-		int num = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(1));
-		int num2 = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(2) - 1);
-		GameConst.curLevel = DataManager.GetData().levels[num];
-		GameConst.curLevelData = GameConst.curLevel.levelDatas[num2];
+		int levelIndex = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(1));
+		int levelNum = Random.Range(0, GameConst.LEVELDATA_NAME.GetLength(2) - 1);
+		GameConst.curLevel = DataManager.GetData().levels[levelIndex];
+		GameConst.curLevelData = GameConst.curLevel.levelDatas[levelNum];
 		GameConst.LevelNum = GameConst.curLevelData.levelNum;
-		LevelManager.StartFight(num);
+		LevelManager.StartFight(levelIndex);
 	}
 }

@@ -55,12 +55,11 @@ public class PanelShop : PanelBasic
 	{
 		// Existing children are destroyed and one shop item is placed under each parent by index.
 		// There must be at least as many itemParent entries as shop items.
-		Transform[] array = itemParent;
-		foreach (Transform parent in array)
+		foreach (Transform parent in itemParent)
 		{
 			foreach (Transform item in parent)
 			{
-				Object.Destroy(item.gameObject);
+				Destroy(item.gameObject);
 			}
 		}
 		ShopItem[] allShopItem = ShopManager.GetAllShopItem();
@@ -76,9 +75,9 @@ public class PanelShop : PanelBasic
 		List<ShopProp> list = DataManager.GetData().shopCurrency;
 		for (int i = 0; i < list.Count; i++)
 		{
-			GameObject gameObject = sh_shopProp.Create();
-			ShopPropItem component = gameObject.GetComponent<ShopPropItem>();
-			component.Init(list[i], OnBuyCurrency, i);
+			GameObject go = sh_shopProp.Create();
+			ShopPropItem item = go.GetComponent<ShopPropItem>();
+			item.Init(list[i], OnBuyCurrency, i);
 		}
 		sh_shopProp.Reposition();
 	}
@@ -92,9 +91,9 @@ public class PanelShop : PanelBasic
 			// Weapon type 0 is excluded, and so are weapons at level 5 or above.
 			if (list[i].weaponType != 0 && list[i].level < 5)
 			{
-				GameObject gameObject = sh_shopWeapon.Create();
-				ShopWeaponItem component = gameObject.GetComponent<ShopWeaponItem>();
-				component.Init(list[i], OnBuyWeapon);
+				GameObject go = sh_shopWeapon.Create();
+				ShopWeaponItem item = go.GetComponent<ShopWeaponItem>();
+				item.Init(list[i], OnBuyWeapon);
 			}
 		}
 		sh_shopWeapon.Reposition();
@@ -139,13 +138,13 @@ public class PanelShop : PanelBasic
 	public void OnTabChange(GameObject self, GameObject other0, GameObject other1)
 	{
 		bool value = self.GetComponent<UIToggle>().value;
-		self.transform.localScale = ((!value) ? Vector3.one : (Vector3.one * 1.2f));
-		self.GetComponentInChildren<UILabel>().color = ((!value) ? Color.white : Color.yellow);
+		self.transform.localScale = value ? Vector3.one * 1.2f : Vector3.one;
+		self.GetComponentInChildren<UILabel>().color = value ? Color.yellow : Color.white;
 		value = other0.GetComponent<UIToggle>().value;
-		other0.transform.localScale = ((!value) ? Vector3.one : (Vector3.one * 1.2f));
-		other0.GetComponentInChildren<UILabel>().color = ((!value) ? Color.white : Color.yellow);
+		other0.transform.localScale = value ? Vector3.one * 1.2f : Vector3.one;
+		other0.GetComponentInChildren<UILabel>().color = value ? Color.yellow : Color.white;
 		value = other1.GetComponent<UIToggle>().value;
-		other1.transform.localScale = ((!value) ? Vector3.one : (Vector3.one * 1.2f));
-		other1.GetComponentInChildren<UILabel>().color = ((!value) ? Color.white : Color.yellow);
+		other1.transform.localScale = value ? Vector3.one * 1.2f : Vector3.one;
+		other1.GetComponentInChildren<UILabel>().color = value ? Color.yellow : Color.white;
 	}
 }
