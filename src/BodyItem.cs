@@ -47,7 +47,7 @@ public class BodyItem : MonoBehaviour
 				{
 					if(body.level < GameConst.BODY_UPGRADE_PRICE.Length)
 					{
-						labelNextValue.text = "-->  " + (body.value + 100);
+						labelNextValue.text = "-->  " + (body.value + GameConst.AMMOCOUNT_UPGRADE_VALUE);
 					}
 					else
 					{

@@ -32,7 +32,7 @@ public class BodyManager : MonoBehaviour {
                         body.value += GameConst.HP_UPGRADE_VALUE[body.level];
                         break;
                     case BodyType.AmmoCount:
-                        body.value += 100;
+                        body.value += GameConst.AMMOCOUNT_UPGRADE_VALUE;
                         break;
                 }
                 //保存数据

@@ -124,7 +124,7 @@ public class GameManager : MonoBehaviour
         {
             // Only the weapon with useIndex 0 is equipped, and at least one is needed. If several
             // match, the last one becomes gunShooter.
-            if (weapons[i].useIndex == 0)
+            if (weapons[i].useIndex == GameConst.USE_INDEX_MAIN)
             {
                 GameObject go = WeaponManager.CreateWeapon(weapons[i], playerPosition[GameConst.LevelNum].WeaponParent);
                 WeaponInfo weaponInfo = go.GetComponent<WeaponInfo>();
@@ -172,9 +172,9 @@ public class GameManager : MonoBehaviour
     public static void BuyBullet()
     {
         // Costs 200 coins for 200 rounds. The coin side is left to ShopManager.BuyBullet.
-        if (DataManager.GetData().coin >= 200)
+        if (DataManager.GetData().coin >= GameConst.BUY_BULLET_PRICE)
         {
-            instance.gunShooter.bulletCount += 200;
+            instance.gunShooter.bulletCount += GameConst.BUY_BULLET_COUNT;
             ShopManager.BuyBullet();
         }
     }
@@ -183,8 +183,8 @@ public class GameManager : MonoBehaviour
     void Dead()
     {
         Prop prop = PropManager.GetProp(PropType.Rebirth);
-        // Revival needs a Rebirth prop that is equipped (useIndex not -1) and in stock.
-        if (prop.useIndex != -1 && prop.count > 0 )
+        // Revival needs a Rebirth prop that is equipped and in stock.
+        if (prop.useIndex != GameConst.USE_INDEX_NULL && prop.count > 0 )
         {
             UseProp(prop);
         }
@@ -254,7 +254,7 @@ public class GameManager : MonoBehaviour
 
     void SoldierDiedFinish()
     {
-        LevelManager.ChangeLevel(2);
+        LevelManager.ChangeLevel(GameConst.SCENE_MAIN);
     }
 
     //get

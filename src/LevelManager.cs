@@ -40,7 +40,7 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     /// <param name="levelIndex"></param>
     public static void StartFight(int levelIndex) {
-        ChangeLevel(levelIndex + 3);
+        ChangeLevel(levelIndex + GameConst.SCENE_LEVEL0_SNOWFIELD);
     }
 
     /// <summary>

@@ -39,10 +39,10 @@ public class PanelBody : PanelBasic
 		{
 			switch (list[j].useIndex)
 			{
-			case 0:
+			case GameConst.USE_INDEX_MAIN:
 				bodyItems[0].Init(list[j]);
 				// Once level passes the last index of BODY_UPGRADE_PRICE, the upgrade button and
-				// price are hidden. With 5 prices, level 5 hides them and levels 0 to 4 show
+				// price are hidden. With 9 prices, level 9 hides them and levels 0 to 8 show
 				// price[level].
 				if (list[j].level > GameConst.BODY_UPGRADE_PRICE.Length - 1)
 				{
@@ -52,7 +52,7 @@ public class PanelBody : PanelBasic
 				}
 				priceItems[0].Init(GameConst.BODY_UPGRADE_PRICE[list[j].level], 0);
 				break;
-			case 1:
+			case GameConst.USE_INDEX_MINOR:
 				bodyItems[1].Init(list[j]);
 				if (list[j].level > GameConst.BODY_UPGRADE_PRICE.Length - 1)
 				{
@@ -66,13 +66,13 @@ public class PanelBody : PanelBasic
 				break;
 			}
 		}
-		// Only weapons with useIndex 0 get a model shown here. Every such weapon is added, because
+		// Only main weapons get a model shown here. Every such weapon is added, because
 		// this loop has no break.
 		CreateObj.Clear(tfWeapon);
 		List<Weapon> weapons = DataManager.GetData().weapons;
 		for (int k = 0; k < weapons.Count; k++)
 		{
-			if (weapons[k].useIndex == 0)
+			if (weapons[k].useIndex == GameConst.USE_INDEX_MAIN)
 			{
 				CreateObj.Create(WeaponManager.GetWeaponModel(weapons[k].weaponType), tfWeapon);
 			}

@@ -124,10 +124,10 @@ public class PanelGame : MonoBehaviour
 		{
 			switch (list[i].useIndex)
 			{
-			case 0:
+			case GameConst.USE_INDEX_MAIN:
 				propItems[0].Init(list[i], OnSelectProp, null);
 				break;
-			case 1:
+			case GameConst.USE_INDEX_MINOR:
 				propItems[1].Init(list[i], OnSelectProp, null);
 				break;
 			}
@@ -186,7 +186,7 @@ public class PanelGame : MonoBehaviour
 		List<Weapon> list = DataManager.GetData().weapons;
 		for (int i = 0; i < list.Count; i++)
 		{
-			if (list[i].useIndex == 0)
+			if (list[i].useIndex == GameConst.USE_INDEX_MAIN)
 			{
 				CreateObj.Create(WeaponManager.GetWeaponModel(list[i].weaponType), tfWeapon);
 				break;
@@ -231,7 +231,7 @@ public class PanelGame : MonoBehaviour
 	{
 		DataManager.SaveData();
 		Time.timeScale = 1f;
-		LevelManager.ChangeLevel(2);
+		LevelManager.ChangeLevel(GameConst.SCENE_MAIN);
 		GameConst.isGameBack = true;
 	}
 
@@ -259,8 +259,8 @@ public class PanelGame : MonoBehaviour
 
 	public void OnButtonReset()
 	{
-		// At least 200 money is required. Below that the button does nothing.
-		if (DataManager.GetData().money >= 200)
+		// At least the rebirth price in money is required. Below that the button does nothing.
+		if (DataManager.GetData().money >= GameConst.BUY_REBIRTH_PRICE)
 		{
 			ShopManager.BuyRebirth();
 			GameManager.GameReset();

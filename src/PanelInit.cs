@@ -36,8 +36,8 @@ public class PanelInit : MonoBehaviour
 
 	public void OnButtonStart()
 	{
-		// This loads scene index 2, which is the index OnButtonBack also changes to.
-		Application.LoadLevel(2);
+		// This loads the main scene, which OnButtonBack also changes to.
+		Application.LoadLevel(GameConst.SCENE_MAIN);
 	}
 
 	private static void InitSystemData()
@@ -48,10 +48,10 @@ public class PanelInit : MonoBehaviour
 
 	private static void InitBodyData()
 	{
-		Body hp = new Body(BodyType.HP, GameConst.TEXT_BODY_HP[GameConst.LANGUAGE_TYPE], 200, 0);
+		Body hp = new Body(BodyType.HP, GameConst.TEXT_BODY_HP[GameConst.LANGUAGE_TYPE], GameConst.HP_ORIGIN_VALUE, GameConst.USE_INDEX_MAIN);
 		// The last constructor argument becomes useIndex, which sets the slot used by the body
 		// panels: HP in slot 0 and AmmoCount in slot 1.
-		Body ammoCount = new Body(BodyType.AmmoCount, GameConst.TEXT_BODY_AMMOCOUNT[GameConst.LANGUAGE_TYPE], 500, 1);
+		Body ammoCount = new Body(BodyType.AmmoCount, GameConst.TEXT_BODY_AMMOCOUNT[GameConst.LANGUAGE_TYPE], GameConst.AMMOCOUNT_ORIGIN_VALUE, GameConst.USE_INDEX_MINOR);
 		DataManager.GetData().bodys.Add(hp);
 		DataManager.GetData().bodys.Add(ammoCount);
 	}
@@ -66,7 +66,7 @@ public class PanelInit : MonoBehaviour
 				// The Mp40 is unlocked and equipped as the main weapon (useIndex 0). These changes
 				// only reach the save if Info2Weapon returns the same object on every call.
 				allWeapon[i].Info2Weapon().isUnlock = true;
-				allWeapon[i].Info2Weapon().useIndex = 0;
+				allWeapon[i].Info2Weapon().useIndex = GameConst.USE_INDEX_MAIN;
 			}
 			DataManager.GetData().weapons.Add(allWeapon[i].Info2Weapon());
 		}
@@ -114,12 +114,12 @@ public class PanelInit : MonoBehaviour
 			if (allProp[i].Info2Prop().propType == PropType.Rifle)
 			{
 				// Rifle starts in prop slot 0 with 3 uses, and Rebirth in slot 1 with 1 use.
-				allProp[i].Info2Prop().useIndex = 0;
+				allProp[i].Info2Prop().useIndex = GameConst.USE_INDEX_MAIN;
 				allProp[i].Info2Prop().count = 3;
 			}
 			else if (allProp[i].Info2Prop().propType == PropType.Rebirth)
 			{
-				allProp[i].Info2Prop().useIndex = 1;
+				allProp[i].Info2Prop().useIndex = GameConst.USE_INDEX_MINOR;
 				allProp[i].Info2Prop().count = 1;
 			}
 			DataManager.GetData().props.Add(allProp[i].Info2Prop());

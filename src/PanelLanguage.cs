@@ -9,11 +9,11 @@ public class PanelLanguage : MonoBehaviour
 	private void Awake()
 	{
 		string language = PlayerPrefs.GetString("selectLanguage", string.Empty);
-		if (language.Equals(GameConst.LANGUAGE[0]))
+		if (language.Equals(GameConst.LANGUAGE[GameConst.LANGUAGE_CH]))
 		{
 			OnSelectChinese();
 		}
-		else if (language.Equals(GameConst.LANGUAGE[1]))
+		else if (language.Equals(GameConst.LANGUAGE[GameConst.LANGUAGE_EN]))
 		{
 			OnSelectEnglish();
 		}
@@ -21,13 +21,13 @@ public class PanelLanguage : MonoBehaviour
 
 	public void OnSelectChinese()
 	{
-		GameConst.LANGUAGE_TYPE = 0;
+		GameConst.LANGUAGE_TYPE = GameConst.LANGUAGE_CH;
 		EnterGame();
 	}
 
 	public void OnSelectEnglish()
 	{
-		GameConst.LANGUAGE_TYPE = 1;
+		GameConst.LANGUAGE_TYPE = GameConst.LANGUAGE_EN;
 		EnterGame();
 	}
 
@@ -36,7 +36,7 @@ public class PanelLanguage : MonoBehaviour
 		// The choice is stored after the load is requested. LoadLevel completes at the end of the
 		// frame, so the write still runs.
 		Localization.language = GameConst.LANGUAGE[GameConst.LANGUAGE_TYPE];
-		Application.LoadLevel(1);
+		Application.LoadLevel(GameConst.SCENE_INIT);
 		PlayerPrefs.SetString("selectLanguage", GameConst.LANGUAGE[GameConst.LANGUAGE_TYPE]);
 	}
 }

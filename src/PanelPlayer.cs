@@ -36,8 +36,8 @@ public class PanelPlayer : PanelBasic
 		List<Weapon> list = DataManager.GetData().weapons;
 		for (int i = 0; i < list.Count; i++)
 		{
-			// Only the first weapon with useIndex 0 is shown.
-			if (list[i].useIndex == 0)
+			// Only the first main weapon is shown.
+			if (list[i].useIndex == GameConst.USE_INDEX_MAIN)
 			{
 				weaponItem.Init(list[i], null);
 				CreateObj.Create(WeaponManager.GetWeaponModel(list[i].weaponType), tfWeapon);
@@ -57,10 +57,10 @@ public class PanelPlayer : PanelBasic
 		{
 			switch (list[j].useIndex)
 			{
-			case 0:
+			case GameConst.USE_INDEX_MAIN:
 				bodyItems[0].Init(list[j]);
 				break;
-			case 1:
+			case GameConst.USE_INDEX_MINOR:
 				bodyItems[1].Init(list[j]);
 				break;
 			}
@@ -78,10 +78,10 @@ public class PanelPlayer : PanelBasic
 		{
 			switch (list[j].useIndex)
 			{
-			case 0:
+			case GameConst.USE_INDEX_MAIN:
 				propItems[0].Init(list[j], null, null);
 				break;
-			case 1:
+			case GameConst.USE_INDEX_MINOR:
 				propItems[1].Init(list[j], null, null);
 				break;
 			}

@@ -39,13 +39,13 @@ public class PanelShop : PanelBasic
 		}
 		switch (pageIndex)
 		{
-		case 0:
+		case PAGE_PROP:
 			ShowProp();
 			break;
-		case 1:
+		case PAGE_CURRENCY:
 			ShowCurrency();
 			break;
-		case 2:
+		case PAGE_WEAPON:
 			ShowWeapon();
 			break;
 		}
@@ -88,8 +88,8 @@ public class PanelShop : PanelBasic
 		List<Weapon> list = DataManager.GetData().weapons;
 		for (int i = 0; i < list.Count; i++)
 		{
-			// Weapon type 0 is excluded, and so are weapons at level 5 or above.
-			if (list[i].weaponType != 0 && list[i].level < 5)
+			// The Mp40 is excluded, and so are weapons at the top level.
+			if (list[i].weaponType != WeaponType.Mp40 && list[i].level < GameConst.WEAPON_MAX_LEVEL)
 			{
 				GameObject go = sh_shopWeapon.Create();
 				ShopWeaponItem item = go.GetComponent<ShopWeaponItem>();
@@ -115,19 +115,19 @@ public class PanelShop : PanelBasic
 
 	public void OnButtonShowProp()
 	{
-		pageIndex = 0;
+		pageIndex = PAGE_PROP;
 		Refresh();
 	}
 
 	public void OnButtonShowCurrency()
 	{
-		pageIndex = 1;
+		pageIndex = PAGE_CURRENCY;
 		Refresh();
 	}
 
 	public void OnButtonShowWeapon()
 	{
-		pageIndex = 2;
+		pageIndex = PAGE_WEAPON;
 		Refresh();
 	}
 

@@ -43,10 +43,10 @@ public class PanelWeapon : PanelBasic
             GameObject go = sh_Weapon.Create();
             WeaponItem item = go.GetComponent<WeaponItem>();
             item.Init(listData[i], OnSelectWeapon);
-            // The first weapon with useIndex 0 is picked only when nothing is selected yet.
+            // The first main weapon is picked only when nothing is selected yet.
             // Otherwise the current selection is kept and matched to its new item, because the
             // list was just rebuilt.
-            if (curWeapon == null && listData[i].useIndex == 0)
+            if (curWeapon == null && listData[i].useIndex == GameConst.USE_INDEX_MAIN)
             {
                 curWeapon = listData[i];
                 curWeaponItem = item;
@@ -73,7 +73,7 @@ public class PanelWeapon : PanelBasic
             string addDamage;
             // Level 5 is the cap. Below it the next damage is shown: damage 10 with damageAdd 4
             // reads "10 --> 14". At the cap the upgrade button and the price stay hidden.
-            if (weapon.level < 5)
+            if (weapon.level < GameConst.WEAPON_MAX_LEVEL)
             {
                 addDamage = "[1fd20a] --> " + (weapon.damage + weapon.damageAdd);
             }
@@ -89,13 +89,13 @@ public class PanelWeapon : PanelBasic
         if (buttonUnlock != null && buttonUpgrade != null)
         {
             buttonUnlock.gameObject.SetActive(!weapon.isUnlock);
-            buttonUpgrade.gameObject.SetActive(weapon.isUnlock && weapon.level < 5);
+            buttonUpgrade.gameObject.SetActive(weapon.isUnlock && weapon.level < GameConst.WEAPON_MAX_LEVEL);
         }
         if (buttonEquip != null)
         {
             buttonEquip.gameObject.SetActive(weapon.isUnlock);
         }
-        if (priceItem != null && weapon.level < 5)
+        if (priceItem != null && weapon.level < GameConst.WEAPON_MAX_LEVEL)
         {
             if (weapon.isUnlock)
             {
@@ -167,7 +167,7 @@ public class PanelWeapon : PanelBasic
         CreateObj.Create(go, modelParent);
     }
     /// <summary>
-    /// Afterwards exactly one weapon has useIndex 0 and all others have -1. The choice is saved
+    /// Afterwards exactly one weapon is the main one and all others are unequipped. The choice is saved
     /// before the list is rebuilt.
     /// </summary>
     private void EquipWeapon()
@@ -177,11 +177,11 @@ public class PanelWeapon : PanelBasic
         {
             if (curWeapon == listData[i])
             {
-                listData[i].useIndex = 0;
+                listData[i].useIndex = GameConst.USE_INDEX_MAIN;
             }
             else
             {
-                listData[i].useIndex = -1;
+                listData[i].useIndex = GameConst.USE_INDEX_NULL;
             }
         }
         DataManager.SaveData();

@@ -157,8 +157,8 @@ public class ShopManager : MonoBehaviour {
         for (int i = 0; i < wTemp.Count; i++) {
             if (wTemp[i] == weapon) {
                 wTemp[i].isUnlock = true;
-                wTemp[i].level = 5;
-                wTemp[i].damage = wTemp[i].damage + wTemp[i].damageAdd * 5;
+                wTemp[i].level = GameConst.WEAPON_MAX_LEVEL;
+                wTemp[i].damage = wTemp[i].damage + wTemp[i].damageAdd * GameConst.WEAPON_MAX_LEVEL;
                 break;
             }
         }
@@ -170,7 +170,7 @@ public class ShopManager : MonoBehaviour {
     /// 购买子弹
     /// </summary>
     public static void BuyBullet() {
-        DataManager.GetData().coin -= 200;
+        DataManager.GetData().coin -= GameConst.BUY_BULLET_PRICE;
         DataManager.SaveData();
     }
 
@@ -178,7 +178,7 @@ public class ShopManager : MonoBehaviour {
     /// 购买花戒
     /// </summary>
     public static void BuyRebirth() {
-        DataManager.GetData().money -= 200;
+        DataManager.GetData().money -= GameConst.BUY_REBIRTH_PRICE;
         DataManager.SaveData();
     }
 }

@@ -34,7 +34,7 @@ public class ShopWeaponItem : MonoBehaviour {
                 labelName.text = weapon.name;
             }
             if (labelInfo != null) {
-                int damageTemp = weapon.damage + weapon.damageAdd * 5;
+                int damageTemp = weapon.damage + weapon.damageAdd * GameConst.WEAPON_MAX_LEVEL;
                 labelInfo.text = GameConst.TEXT_SHOP_DAMAGE[GameConst.LANGUAGE_TYPE]
                     + ":[ff8a00]" + damageTemp + "[-]";
             }

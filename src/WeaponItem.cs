@@ -39,7 +39,7 @@ public class WeaponItem : MonoBehaviour {
                     +": [ff8a00]" + weapon.damage + "[-]";
             }
             if (labelEquip != null) {
-                this.labelEquip.gameObject.SetActive(weapon.useIndex == 0);
+                this.labelEquip.gameObject.SetActive(weapon.useIndex == GameConst.USE_INDEX_MAIN);
             }
             if (spriteIcon != null) {
                 spriteIcon.spriteName = "weapon" + (int)weapon.weaponType;
